@@ -1,0 +1,56 @@
+using System;
+
+using System.Windows;
+using System.Windows.Controls;
+
+
+
+namespace GARNOMEX
+{
+    /// <summary>
+    /// IXREMEXFileTransDialog.xaml 的交互逻辑
+    /// </summary>
+    public partial class IXREMEXFileTransDialog : Window
+    {
+        public bool IsUnity = false;
+       
+        public int _I32PileDiameter = 0;
+
+        public string _strFilePath = string.Empty;
+
+        public IXREMEXFileTransDialog()
+        {
+            InitializeComponent();
+        }
+
+        public void setValue(string strIxremexFile, int I32PileDiameter)
+        {
+            _strFilePath = strIxremexFile;
+            txt_filename.Text += this._strFilePath;
+            _I32PileDiameter = I32PileDiameter;
+            
+            txt_PileDiameter.Text = I32PileDiameter.ToString();
+        }
+
+        private void Ok_Click(object sender, RoutedEventArgs e)
+        {
+            _I32PileDiameter = Convert.ToInt32(txt_PileDiameter.Text);
+            
+            IsUnity = (bool)cbk_Unify.IsChecked;
+            DialogResult = true;
+            this.Close();
+
+        }
+
+        private void Window_Loaded(object sender, RoutedEventArgs e)
+        {
+            Window owner = Application.Current.MainWindow;
+            this.Left = owner.Left + (owner.Width - this.ActualWidth) / 2;
+            this.Top = owner.Top + (owner.Height - this.ActualHeight) / 2;
+        }
+
+        
+
+        
+    }
+}

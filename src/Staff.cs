@@ -1,0 +1,16 @@
+using System.Windows;
+
+namespace GARNOMEX
+{
+    public enum StaffOrientation
+    {
+        Horizontal,
+        Vertocal,
+    }
+
+    public enum StaffLoaction
+    {
+        left, right, top, bottom
+    }
+
+}
