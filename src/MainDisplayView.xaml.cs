@@ -18,14 +18,6 @@ using System.Collections.Generic;
 
 namespace GARNOMEX
 {
-    //声明一个与界面相关的委托（修改界面大小）
-    public delegate void MainDisplaySizeChange();
-    //声明一个与界面相关的委托（切换界面）
-    public delegate void MainDisplayViewchange();
-    //声明一个与界面相关的委托（拉伸曲线）
-    public delegate void MainDisplayExtend();
-    //声明一个与界面相关的委托（压缩曲线）
-    public delegate void MainDisplayCompress();
     /// <summary>
     /// MainDisplayView.xaml 的交互逻辑
     /// </summary>
