@@ -10,10 +10,6 @@
  */
 using log4net;
 using Newtonsoft.Json;
-using GARNOMEX.Controls;
-using GARNOMEX.ExcelWriter.Base;
-using GARNOMEX.PublicResource.FileStructure;
-using GARNOMEX.PublicResource.WaveMessageDefine;
 using System.Windows;
 using System.Windows.Controls;
 

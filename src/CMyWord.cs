@@ -5,7 +5,6 @@ using System.IO;
 using System.Windows.Media.Imaging;
 using Aspose.Words;
 using Aspose.Words.Drawing;
-using Aspose.Words.Reporting;
 using Aspose.Words.Saving;
 using Aspose.Words.Tables;
 using Microsoft.Win32;

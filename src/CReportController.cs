@@ -5,12 +5,8 @@ using System.Data;
 using Spire.Doc.Reporting;
 using System.Drawing;
 using Aspose.Words.Saving;
-using Bridedex;
 using System.IO;
-using Bridedex.MvvmBase;
-using Bridedex.DocChart;
 using Microsoft.Win32;
-using Bridedex.Update;
 
 using AsposeWords = Aspose.Words;
 

@@ -40,7 +40,7 @@ namespace GARNOMEX
         {
             get
             {
-                return WOperationType != WaveOperationType.Default;
+                return WOperationType != WaveOperationType.NULL;
             }
         }
 
@@ -289,7 +289,7 @@ namespace GARNOMEX
         {
             get
             {
-                return WOperationType != WaveOperationType.Default;
+                return WOperationType != WaveOperationType.NULL;
             }
         }
 

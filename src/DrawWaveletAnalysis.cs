@@ -394,7 +394,7 @@ namespace GARNOMEX
                 }
             }
             //绘制时间坐标轴
-            if (_eLookMode == LookMode.ShangBan)
+            if (_eLookMode == LookMode.Time)
             {
                 float fFontSize = 9f;
                 //绘制横坐标轴

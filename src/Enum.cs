@@ -19,6 +19,11 @@ namespace GARNOMEX
         /// 导纳
         /// </summary>
         Phase = 2,
+
+        /// <summary>
+        /// 放大
+        /// </summary>
+        ZoomWave = 3,
     }
 
     /// <summary>

@@ -72,7 +72,8 @@ namespace GARNOMEX
         PRT,
         JSON,
         XML,
-        PFV
+        PFV,
+        DEFAULT
     }
 
     /// <summary>

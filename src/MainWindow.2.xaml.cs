@@ -9,10 +9,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Interop;
 using System.Windows.Markup;
-using ControlPinter;
-using RSM;
-using RSM.UnMgdApi;
-using RSM.WordOffice;
 using System.Windows.Input;
 using System.Windows.Xps;
 using System.Windows.Xps.Packaging;
@@ -21,7 +17,6 @@ using System.Net.Sockets;
 using Spire.Doc;
 using Aspose.Words;
 using Aspose.Words.Saving;
-using Spire.Doc.Documents;
 using GARNOMEX.WordOffice;
 
 namespace GARNOMEX
@@ -133,7 +128,7 @@ namespace GARNOMEX
             if (wnd.bResult)
             {
                 myMainView.curveStaff.UpdataCurrentDisplayView = true;
-                if (App.PRTCurrentEWindowDefine == EWindowDefine.Project)  
+                if (App.PRTCurrentEWindowDefine == EWindowDefine.Main)  
                 {
                     myMainView.messageControl.UpdateValueOfLength_Precision(wnd.iDecimalChangeType);
                 }
@@ -156,7 +151,7 @@ namespace GARNOMEX
         /// </summary>
         private void OnPrintSettings(object sender, ExecutedRoutedEventArgs e)
         {
-            if (App.PRTCurrentEWindowDefine == EWindowDefine.Project)
+            if (App.PRTCurrentEWindowDefine == EWindowDefine.Main)
             {
                 App.PRTWaveParaMsg.SetPrintMessageChange(App.PRTWaveParaMsg);
             }
@@ -185,7 +180,7 @@ namespace GARNOMEX
         /// </summary>
         private void CanExecute_RecentList(object sender, CanExecuteRoutedEventArgs e)
         {
-            if (App.PRTCurrentEWindowDefine == EWindowDefine.Project)
+            if (App.PRTCurrentEWindowDefine == EWindowDefine.Main)
             {
                 e.CanExecute = true;
             }
@@ -442,7 +437,7 @@ namespace GARNOMEX
         private void CanExecute_RecoverPreCHn(object sender, CanExecuteRoutedEventArgs e)
         {
             if (App.AppFile.IsOpen
-                && App.PRTCurrentEWindowDefine == EWindowDefine.Project)
+                && App.PRTCurrentEWindowDefine == EWindowDefine.Main)
             {
                 e.CanExecute = true;
             }
@@ -479,7 +474,7 @@ namespace GARNOMEX
         private void CanExecute_RecoverAllCHn(object sender, CanExecuteRoutedEventArgs e)
         {
             if (App.AppFile.IsOpen
-                && App.PRTCurrentEWindowDefine == EWindowDefine.Project)
+                && App.PRTCurrentEWindowDefine == EWindowDefine.Main)
             {
                 e.CanExecute = true;
             }
@@ -504,7 +499,7 @@ namespace GARNOMEX
         private void CanExecute_WaveCopy(object sender, CanExecuteRoutedEventArgs e)
         {
             if (App.AppFile.IsOpen
-                && App.PRTCurrentEWindowDefine == EWindowDefine.Project)
+                && App.PRTCurrentEWindowDefine == EWindowDefine.Main)
             {
                 e.CanExecute = true;
             }
@@ -529,7 +524,7 @@ namespace GARNOMEX
         private void CanExecute_WavePlaster(object sender, CanExecuteRoutedEventArgs e)
         {
             if (App.AppFile.IsOpen
-                   && App.PRTCurrentEWindowDefine == EWindowDefine.Project)
+                   && App.PRTCurrentEWindowDefine == EWindowDefine.Main)
             {
                 e.CanExecute = true;
             }
@@ -555,7 +550,7 @@ namespace GARNOMEX
         private void CanExecute_MoveLeft(object sender, CanExecuteRoutedEventArgs e)
         {   
             if (App.AppFile.IsOpen
-                 && App.PRTCurrentEWindowDefine == EWindowDefine.Project)
+                 && App.PRTCurrentEWindowDefine == EWindowDefine.Main)
             {
                 e.CanExecute = true;
             }
@@ -581,7 +576,7 @@ namespace GARNOMEX
         private void CanExecute_Moveright(object sender, CanExecuteRoutedEventArgs e)
         {
             if (App.AppFile.IsOpen
-                 && App.PRTCurrentEWindowDefine == EWindowDefine.Project)
+                 && App.PRTCurrentEWindowDefine == EWindowDefine.Main)
             {
                 e.CanExecute = true;
             }
@@ -607,7 +602,7 @@ namespace GARNOMEX
         private void CanExecute_WaveMoveUp(object sender, CanExecuteRoutedEventArgs e)
         {
             if (App.AppFile.IsOpen
-                 && App.PRTCurrentEWindowDefine == EWindowDefine.Project)
+                 && App.PRTCurrentEWindowDefine == EWindowDefine.Main)
             {
                 e.CanExecute = true;
             }
@@ -634,7 +629,7 @@ namespace GARNOMEX
         private void CanExecute_WaveMoveDown(object sender, CanExecuteRoutedEventArgs e)
         {
             if (App.AppFile.IsOpen
-                 && App.PRTCurrentEWindowDefine == EWindowDefine.Project)
+                 && App.PRTCurrentEWindowDefine == EWindowDefine.Main)
             {
                 e.CanExecute = true;
             }
@@ -660,7 +655,7 @@ namespace GARNOMEX
         private void CanExecute_WaveMoveReverse(object sender, CanExecuteRoutedEventArgs e)
         {
             if (App.AppFile.IsOpen
-                 && App.PRTCurrentEWindowDefine == EWindowDefine.Project)
+                 && App.PRTCurrentEWindowDefine == EWindowDefine.Main)
             {
                 e.CanExecute = true;
             }
@@ -686,7 +681,7 @@ namespace GARNOMEX
         private void CanExecute_WaveExtend(object sender, CanExecuteRoutedEventArgs e)
         {
             if (App.AppFile.IsOpen
-                 && App.PRTCurrentEWindowDefine == EWindowDefine.Project
+                 && App.PRTCurrentEWindowDefine == EWindowDefine.Main
                  && !App.FileProject.IsAnalyseFile())
             {
                 if (App.PRTWaveParaMsg.Int32DisplayPointCount == 3)
@@ -720,7 +715,7 @@ namespace GARNOMEX
         private void CanExecute_WaveCompress(object sender, CanExecuteRoutedEventArgs e)
         {
             if (App.AppFile.IsOpen
-                 && App.PRTCurrentEWindowDefine == EWindowDefine.Project
+                 && App.PRTCurrentEWindowDefine == EWindowDefine.Main
                  && !App.FileProject.IsAnalyseFile())
             {
                 if (App.PRTWaveParaMsg.Int32DisplayPointCount == 0)
@@ -768,7 +763,7 @@ namespace GARNOMEX
         private void CanExecute_WaveAmplificationFactorOne(object sender, CanExecuteRoutedEventArgs e)
         {
             if (App.AppFile.IsOpen
-                 && App.PRTCurrentEWindowDefine == EWindowDefine.Project)
+                 && App.PRTCurrentEWindowDefine == EWindowDefine.Main)
             {
                 e.CanExecute = true;
             }
@@ -796,7 +791,7 @@ namespace GARNOMEX
         private void CanExecute_WaveAmplificationFactorTwo(object sender, CanExecuteRoutedEventArgs e)
         {
             if (App.AppFile.IsOpen
-                 && App.PRTCurrentEWindowDefine == EWindowDefine.Project)
+                 && App.PRTCurrentEWindowDefine == EWindowDefine.Main)
             {
                 e.CanExecute = true;
             }
@@ -824,7 +819,7 @@ namespace GARNOMEX
         private void CanExecute_WaveAmplificationFactorThree(object sender, CanExecuteRoutedEventArgs e)
         {
             if (App.AppFile.IsOpen
-                 && App.PRTCurrentEWindowDefine == EWindowDefine.Project)
+                 && App.PRTCurrentEWindowDefine == EWindowDefine.Main)
             {
                 e.CanExecute = true;
             }
@@ -849,7 +844,7 @@ namespace GARNOMEX
         private void CanExecute_WaveAmplificationFactorFour(object sender, CanExecuteRoutedEventArgs e)
         {
             if (App.AppFile.IsOpen
-                 && App.PRTCurrentEWindowDefine == EWindowDefine.Project)
+                 && App.PRTCurrentEWindowDefine == EWindowDefine.Main)
             {
                 e.CanExecute = true;
             }
@@ -874,7 +869,7 @@ namespace GARNOMEX
         private void CanExecute_WaveAmplificationFactorFive(object sender, CanExecuteRoutedEventArgs e)
         {
             if (App.AppFile.IsOpen
-                 && App.PRTCurrentEWindowDefine == EWindowDefine.Project)
+                 && App.PRTCurrentEWindowDefine == EWindowDefine.Main)
             {
                 e.CanExecute = true;
             }
@@ -899,7 +894,7 @@ namespace GARNOMEX
         private void CanExecute_WaveAmplificationFactorSix(object sender, CanExecuteRoutedEventArgs e)
         {
             if (App.AppFile.IsOpen
-                 && App.PRTCurrentEWindowDefine == EWindowDefine.Project)
+                 && App.PRTCurrentEWindowDefine == EWindowDefine.Main)
             {
                 e.CanExecute = true;
             }
@@ -924,7 +919,7 @@ namespace GARNOMEX
         private void CanExecute_WaveAmplificationFactorSeven(object sender, CanExecuteRoutedEventArgs e)
         {
             if (App.AppFile.IsOpen
-                 && App.PRTCurrentEWindowDefine == EWindowDefine.Project)
+                 && App.PRTCurrentEWindowDefine == EWindowDefine.Main)
             {
                 e.CanExecute = true;
             }
@@ -949,7 +944,7 @@ namespace GARNOMEX
         private void CanExecute_WaveAmplificationFactorEight(object sender, CanExecuteRoutedEventArgs e)
         {
             if (App.AppFile.IsOpen
-                 && App.PRTCurrentEWindowDefine == EWindowDefine.Project)
+                 && App.PRTCurrentEWindowDefine == EWindowDefine.Main)
             {
                 e.CanExecute = true;
             }

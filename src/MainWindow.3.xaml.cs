@@ -35,7 +35,7 @@ namespace GARNOMEX
         }
         private void CanExecute_Forwardfillmode(object sender, CanExecuteRoutedEventArgs e)
         {
-            if (App.AppFile.IsOpen && App.PRTCurrentEWindowDefine == EWindowDefine.Master)
+            if (App.AppFile.IsOpen && App.PRTCurrentEWindowDefine == EWindowDefine.Main)
             {
                 e.CanExecute = true;
             }
@@ -60,7 +60,7 @@ namespace GARNOMEX
         }
         private void CanExecute_Backfillmode(object sender, CanExecuteRoutedEventArgs e)
         {
-            if (App.AppFile.IsOpen && App.PRTCurrentEWindowDefine == EWindowDefine.Master)
+            if (App.AppFile.IsOpen && App.PRTCurrentEWindowDefine == EWindowDefine.Main)
             {
                 e.CanExecute = true;
             }
@@ -85,7 +85,7 @@ namespace GARNOMEX
         }
         private void CanExecute_TwoWayfillmode(object sender, CanExecuteRoutedEventArgs e)
         {
-            if (App.AppFile.IsOpen && App.PRTCurrentEWindowDefine == EWindowDefine.Master)
+            if (App.AppFile.IsOpen && App.PRTCurrentEWindowDefine == EWindowDefine.Main)
             {
                 e.CanExecute = true;
             }
@@ -110,7 +110,7 @@ namespace GARNOMEX
         }
         private void CanExecute_Nofillmode(object sender, CanExecuteRoutedEventArgs e)
         {
-            if (App.AppFile.IsOpen && App.PRTCurrentEWindowDefine == EWindowDefine.Master)
+            if (App.AppFile.IsOpen && App.PRTCurrentEWindowDefine == EWindowDefine.Main)
             {
                 e.CanExecute = true;
             }
@@ -149,7 +149,7 @@ namespace GARNOMEX
         }
         private void CanExecute_SetAverageWave(object sender, CanExecuteRoutedEventArgs e)
         {
-            if (App.AppFile.IsOpen && myMainView.curveStaff.EDisplayView != DisplayView.Analyse && App.PRTCurrentEWindowDefine == EWindowDefine.Master)
+            if (App.AppFile.IsOpen && myMainView.curveStaff.EDisplayView != DisplayView.Analyse && App.PRTCurrentEWindowDefine == EWindowDefine.Main)
             {
                 e.CanExecute = true;
             }
@@ -173,7 +173,7 @@ namespace GARNOMEX
         }
         private void CanExecute_AxisFixed(object sender, CanExecuteRoutedEventArgs e)
         {
-            if (App.AppFile.IsOpen && App.PRTCurrentEWindowDefine == EWindowDefine.Master)
+            if (App.AppFile.IsOpen && App.PRTCurrentEWindowDefine == EWindowDefine.Main)
             {
                 e.CanExecute = true;
             }
@@ -193,7 +193,7 @@ namespace GARNOMEX
 
         private void CanExecute_SetCalMode(object sender, CanExecuteRoutedEventArgs e)
         {
-            if (App.AppFile.IsOpen && App.PRTCurrentEWindowDefine == EWindowDefine.Master)
+            if (App.AppFile.IsOpen && App.PRTCurrentEWindowDefine == EWindowDefine.Main)
             {
                 e.CanExecute = true;
             }
@@ -259,7 +259,7 @@ namespace GARNOMEX
         }
         private void CanExecute_Timelookmode(object sender, CanExecuteRoutedEventArgs e)
         {
-            if (App.AppFile.IsOpen && App.PRTCurrentEWindowDefine == EWindowDefine.Master)
+            if (App.AppFile.IsOpen && App.PRTCurrentEWindowDefine == EWindowDefine.Main)
             {
                 e.CanExecute = true;
             }
@@ -284,7 +284,7 @@ namespace GARNOMEX
         }
         private void CanExecute_Lengthlookmode(object sender, CanExecuteRoutedEventArgs e)
         {
-            if (App.AppFile.IsOpen && App.PRTCurrentEWindowDefine == EWindowDefine.Master)
+            if (App.AppFile.IsOpen && App.PRTCurrentEWindowDefine == EWindowDefine.Main)
             {
                 e.CanExecute = true;
             }
@@ -306,7 +306,7 @@ namespace GARNOMEX
 
         private void HeadPositionPeak_CanExecute(object sender, CanExecuteRoutedEventArgs e)
         {
-            if (App.AppFile.IsOpen && App.PRTCurrentEWindowDefine == EWindowDefine.Master && !App.PRTFixArgs.BIsFixedTime)
+            if (App.AppFile.IsOpen && App.PRTCurrentEWindowDefine == EWindowDefine.Main && !App.PRTFixArgs.BIsFixedTime)
             {
                 e.CanExecute = true;
             }
@@ -327,7 +327,7 @@ namespace GARNOMEX
 
         private void HeadPositionInitialPoint_CanExecute(object sender, CanExecuteRoutedEventArgs e)
         {
-            if (App.AppFile.IsOpen && App.PRTCurrentEWindowDefine == EWindowDefine.Master && !App.PRTFixArgs.BIsFixedTime)
+            if (App.AppFile.IsOpen && App.PRTCurrentEWindowDefine == EWindowDefine.Main && !App.PRTFixArgs.BIsFixedTime)
             {
                 e.CanExecute = true;
             }
@@ -349,7 +349,7 @@ namespace GARNOMEX
 
         private void CalculateModeFixTime_CanExecute(object sender, CanExecuteRoutedEventArgs e)
         {
-            if (App.AppFile.IsOpen && App.PRTCurrentEWindowDefine == EWindowDefine.Master)
+            if (App.AppFile.IsOpen && App.PRTCurrentEWindowDefine == EWindowDefine.Main)
             {
                 e.CanExecute = true;
             }
@@ -371,7 +371,7 @@ namespace GARNOMEX
 
         private void CalculateModeChangeTime_CanExecute(object sender, CanExecuteRoutedEventArgs e)
         {
-            if (App.AppFile.IsOpen && App.PRTCurrentEWindowDefine == EWindowDefine.Master)
+            if (App.AppFile.IsOpen && App.PRTCurrentEWindowDefine == EWindowDefine.Main)
             {
                 e.CanExecute = true;
             }
@@ -428,7 +428,7 @@ namespace GARNOMEX
 
         private void CanExecute_MainView(object sender, CanExecuteRoutedEventArgs e)
         {
-            if (App.AppFile.IsOpen && App.PRTCurrentEWindowDefine == EWindowDefine.Master)
+            if (App.AppFile.IsOpen && App.PRTCurrentEWindowDefine == EWindowDefine.Main)
             {
                 e.CanExecute = true;
             }
@@ -462,7 +462,7 @@ namespace GARNOMEX
 
         private void CanExecute_SingleWaveView(object sender, CanExecuteRoutedEventArgs e)
         {
-            if (App.AppFile.IsOpen && App.PRTCurrentEWindowDefine == EWindowDefine.Master)
+            if (App.AppFile.IsOpen && App.PRTCurrentEWindowDefine == EWindowDefine.Main)
             {
                 e.CanExecute = true;
             }
@@ -510,7 +510,7 @@ namespace GARNOMEX
 
         private void CanExecute_SpecturmView(object sender, CanExecuteRoutedEventArgs e)
         {
-            if (App.AppFile.IsOpen && App.PRTCurrentEWindowDefine == EWindowDefine.Master)
+            if (App.AppFile.IsOpen && App.PRTCurrentEWindowDefine == EWindowDefine.Main)
             {
                 e.CanExecute = true;
             }
@@ -609,7 +609,7 @@ namespace GARNOMEX
 
         private void CanExecute_WaveLetAnalysis(object sender, CanExecuteRoutedEventArgs e)
         {
-            if (App.AppFile.IsOpen && App.PRTCurrentEWindowDefine == EWindowDefine.Master)
+            if (App.AppFile.IsOpen && App.PRTCurrentEWindowDefine == EWindowDefine.Main)
             {
                 e.CanExecute = true;
             }
@@ -658,7 +658,7 @@ namespace GARNOMEX
 
         private void CanExecute_Digitalfiltering(object sender, CanExecuteRoutedEventArgs e)
         {
-            if (App.AppFile.IsOpen && App.PRTCurrentEWindowDefine == EWindowDefine.Master)
+            if (App.AppFile.IsOpen && App.PRTCurrentEWindowDefine == EWindowDefine.Main)
             {
                 e.CanExecute = true;
             }
@@ -748,7 +748,7 @@ namespace GARNOMEX
             }
             else
             {
-                PRTWavePara prtWavePara = App.PRTExportDataMng.LDataNode.ToArray()[App.PRTExportDataMng.CurrentSelectIndex];
+                ReportDataNode prtWavePara = App.PRTExportDataMng.LDataNode.ToArray()[App.PRTExportDataMng.CurrentSelectIndex];
                 string strFileName = prtWavePara.FileName;
                 strFileName = "Single_" + strFileName.Remove(strFileName.LastIndexOf('.'));
                 if (App.ReportFileController.DoExportReport(strReportTiltle, strFileName, "FileFormat"))

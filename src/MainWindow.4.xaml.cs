@@ -612,6 +612,18 @@ namespace GARNOMEX
             }
         }
         /// <summary>
+        /// 记录一步波形操作，供撤销使用；与重做列表一样最多保留10步
+        /// </summary>
+        public void SaveRedoHistoryItem(WaveOperationType operationType, int currentSelectWave, object previousState, object presentState)
+        {
+            if (App.CommandHistoryItemList.Count >= 10)
+            {
+                App.CommandHistoryItemList.RemoveRange(0, App.CommandHistoryItemList.Count - 9);
+            }
+            App.CommandHistoryItemList.Add(new CommandHistoryItem(operationType, currentSelectWave, previousState, presentState, App.PRTWaveParaMsg.BIsDeal));
+        }
+
+        /// <summary>
         /// 撤销
         /// </summary>
         private void OnUndo(object sender, ExecutedRoutedEventArgs e)

@@ -12,7 +12,6 @@ using System.Windows.Input;
 using System.Xml.Serialization;
 using Common;
 using Microsoft.Win32;
-using weaver.WaveDataEngine;
 
 namespace GARNOMEX
 {
@@ -95,7 +94,7 @@ namespace GARNOMEX
 		{
 			if (App.AppFile.IsOpen &&
 				App.PRTWaveParaMsg.BIsWaveRotation &&
-				App.PRTCurrentEWindowDefine == WindowDefine.MaimViewDefine)
+				App.PRTCurrentEWindowDefine == EWindowDefine.Main)
 			{
 				e.CanExecute = true;
 
@@ -200,7 +199,7 @@ namespace GARNOMEX
 		{
 			//已经打开波形文件时允许执行"固定参数模式"
 			if (App.AppFile.IsOpen &&
-				App.PRTCurrentEWindowDefine == WindowDefine.MaimViewDefine &&
+				App.PRTCurrentEWindowDefine == EWindowDefine.Main &&
 				!App.FileProject.IsAnalyseFile())
 			{
 				e.CanExecute = true;
@@ -231,7 +230,7 @@ namespace GARNOMEX
 			bool isFixParaMode = App.PRTWaveParaMsg.BIsFixArgsAnalysis && (!App.PRTFixArgs.BIsFixedTime);
 			//已经打开波形文件时并且不在固定参数分析状态，允许执行"合成桩底"
 			if (App.AppFile.IsOpen &&
-				App.PRTCurrentEWindowDefine == WindowDefine.MaimViewDefine &&
+				App.PRTCurrentEWindowDefine == EWindowDefine.Main &&
 				!isFixParaMode)
 			{
 				e.CanExecute = true;
@@ -252,7 +251,7 @@ namespace GARNOMEX
 			bool isFixParaMode = App.PRTWaveParaMsg.BIsFixArgsAnalysis && (!App.PRTFixArgs.BIsFixedTime);
 			//已经打开波形文件时并且不在固定参数分析状态时，允许执行"反打桩底"
 			if (App.AppFile.IsOpen &&
-				App.PRTCurrentEWindowDefine == WindowDefine.MaimViewDefine &&
+				App.PRTCurrentEWindowDefine == EWindowDefine.Main &&
 				!isFixParaMode)
 			{
 				e.CanExecute = true;
@@ -307,7 +306,7 @@ namespace GARNOMEX
 			}
 			bool isFixParaMode = App.PRTWaveParaMsg.BIsFixArgsAnalysis && (!App.PRTFixArgs.BIsFixedTime);
 			if (App.AppFile.IsOpen &&
-				App.PRTCurrentEWindowDefine == WindowDefine.MaimViewDefine &&
+				App.PRTCurrentEWindowDefine == EWindowDefine.Main &&
 				!isFixParaMode)
 			{
 				e.CanExecute = true;
@@ -427,6 +426,30 @@ namespace GARNOMEX
 		}
 
 
+		// 主窗口激活时挂上键盘钩子，失去焦点时卸下，快捷键只对本窗口生效
+		private void Window_Activated(object sender, EventArgs e)
+		{
+			HookWindowsHookEx();
+		}
+		private void Window_Deactivated(object sender, EventArgs e)
+		{
+			hookTool.UnhookWindowsHookEx();
+			// 离开窗口时按住的键不会再收到抬起
+			keyList.Clear();
+		}
+		// 最小化时窗口失去焦点，钩子已在Window_Deactivated中卸下，这里无需处理
+		private void Window_StateChanged(object sender, EventArgs e)
+		{
+		}
+		// 键已由钩子交给HookKeyDown执行，不再交给获得焦点的控件处理一次
+		private void Window_KeyDown(object sender, KeyEventArgs e)
+		{
+			if (!App.IsShortCutStop && keyList.Count == 1 && keyList.Contains(e.Key.ToString()))
+			{
+				e.Handled = true;
+			}
+		}
+
 		// 主框架窗口关闭事件
 		private void Window_Closed(object sender, System.ComponentModel.CancelEventArgs e)
 		{
@@ -513,13 +536,13 @@ namespace GARNOMEX
 					}
 					break;
 				case Key.OemComma:
-					if (App.AppFile.IsOpen && App.PRTCurrentEWindowDefine == WindowDefine.MaimViewDefine)
+					if (App.AppFile.IsOpen && App.PRTCurrentEWindowDefine == EWindowDefine.Main)
 					{
 						this.myMainView.curveStaff.MovingCursor(App.PRTWaveParaMsg.Int32CurrentSelectWave, -1);//光标左移;
 					}
 					break;
 				case Key.OemPeriod:
-					if (App.AppFile.IsOpen && App.PRTCurrentEWindowDefine == WindowDefine.MaimViewDefine)
+					if (App.AppFile.IsOpen && App.PRTCurrentEWindowDefine == EWindowDefine.Main)
 					{
 						this.myMainView.curveStaff.MovingCursor(App.PRTWaveParaMsg.Int32CurrentSelectWave, 1);//光标右移
 					}
@@ -529,7 +552,7 @@ namespace GARNOMEX
 					{
 						this.myMainView.paraBar.SelectedLastFile();
 					}
-					else if (App.AppFile.IsOpen && App.PRTCurrentEWindowDefine == WindowDefine.MaimViewDefine)
+					else if (App.AppFile.IsOpen && App.PRTCurrentEWindowDefine == EWindowDefine.Main)
 					{
 						OnWaveMoveUp(null, null);
 					}
@@ -539,25 +562,25 @@ namespace GARNOMEX
 					{
 						this.myMainView.paraBar.SelectedNextFile();
 					}
-					else if (App.AppFile.IsOpen && App.PRTCurrentEWindowDefine == WindowDefine.MaimViewDefine)
+					else if (App.AppFile.IsOpen && App.PRTCurrentEWindowDefine == EWindowDefine.Main)
 					{
 						OnWaveMoveDown(null, null);
 					}
 					break;
 				case Key.Left:
-					if (App.AppFile.IsOpen && App.PRTCurrentEWindowDefine == WindowDefine.MaimViewDefine)
+					if (App.AppFile.IsOpen && App.PRTCurrentEWindowDefine == EWindowDefine.Main)
 					{
 						OnMoveLeft(null, null);
 					}
 					break;
 				case Key.Right:
-					if (App.AppFile.IsOpen && App.PRTCurrentEWindowDefine == WindowDefine.MaimViewDefine)
+					if (App.AppFile.IsOpen && App.PRTCurrentEWindowDefine == EWindowDefine.Main)
 					{
 						OnMoveright(null, null);
 					}
 					break;
 				case Key.V:
-					if (App.AppFile.IsOpen && App.PRTCurrentEWindowDefine == WindowDefine.MaimViewDefine)
+					if (App.AppFile.IsOpen && App.PRTCurrentEWindowDefine == EWindowDefine.Main)
 					{
 						if (this.TimeItem.IsChecked == false)
 						{
@@ -578,55 +601,55 @@ namespace GARNOMEX
 					}
 					break;
 				case Key.M:
-					if (App.AppFile.IsOpen && App.PRTCurrentEWindowDefine == WindowDefine.MaimViewDefine)
+					if (App.AppFile.IsOpen && App.PRTCurrentEWindowDefine == EWindowDefine.Main)
 					{
 						OnMainView(null, null);
 					}
 					break;
 				case Key.X:
-					if (App.AppFile.IsOpen && App.PRTCurrentEWindowDefine == WindowDefine.MaimViewDefine)
+					if (App.AppFile.IsOpen && App.PRTCurrentEWindowDefine == EWindowDefine.Main)
 					{
 						OnSingleWaveView(null, null);
 					}
 					break;
 				case Key.P:
-					if (App.AppFile.IsOpen && App.PRTCurrentEWindowDefine == WindowDefine.MaimViewDefine)
+					if (App.AppFile.IsOpen && App.PRTCurrentEWindowDefine == EWindowDefine.Main)
 					{
 						OnSpecturmView(null, null);
 					}
 					break;
 				case Key.J:
-					if (App.AppFile.IsOpen && App.PRTCurrentEWindowDefine == WindowDefine.MaimViewDefine)
+					if (App.AppFile.IsOpen && App.PRTCurrentEWindowDefine == EWindowDefine.Main)
 					{
 						OnIntegral(null, null);
 					}
 					break;
 				case Key.I:
-					if (App.AppFile.IsOpen && App.PRTCurrentEWindowDefine == WindowDefine.MaimViewDefine)
+					if (App.AppFile.IsOpen && App.PRTCurrentEWindowDefine == EWindowDefine.Main)
 					{
 						OnDifferential(null, null);
 					}
 					break;
 				case Key.F:
-					if (App.AppFile.IsOpen && App.PRTCurrentEWindowDefine == WindowDefine.MaimViewDefine)
+					if (App.AppFile.IsOpen && App.PRTCurrentEWindowDefine == EWindowDefine.Main)
 					{
 						DataDigitalFiltering();
 					}
 					break;
 				case Key.Z:
-					if (App.AppFile.IsOpen && App.PRTCurrentEWindowDefine == WindowDefine.MaimViewDefine)
+					if (App.AppFile.IsOpen && App.PRTCurrentEWindowDefine == EWindowDefine.Main)
 					{
 						OnWaveRotation(null, null);
 					}
 					break;
 				case Key.G:
-					if (App.AppFile.IsOpen && App.PRTCurrentEWindowDefine == WindowDefine.MaimViewDefine)
+					if (App.AppFile.IsOpen && App.PRTCurrentEWindowDefine == EWindowDefine.Main)
 					{
 						OnWaveformLocationPosition(null, null);
 					}
 					break;
 				case Key.H:
-					if (App.AppFile.IsOpen && App.PRTCurrentEWindowDefine == WindowDefine.MaimViewDefine)
+					if (App.AppFile.IsOpen && App.PRTCurrentEWindowDefine == EWindowDefine.Main)
 					{
 						if (App.PRTWaveParaMsg.BIsWaveRotation)
 						{
@@ -635,7 +658,7 @@ namespace GARNOMEX
 					}
 					break;
 				case Key.N:
-					if (App.AppFile.IsOpen && App.PRTCurrentEWindowDefine == WindowDefine.MaimViewDefine)
+					if (App.AppFile.IsOpen && App.PRTCurrentEWindowDefine == EWindowDefine.Main)
 					{
 						if (App.PRTWaveParaMsg.BIsWaveRotation)
 						{
@@ -644,7 +667,7 @@ namespace GARNOMEX
 					}
 					break;
 				case Key.Q:
-					if (App.AppFile.IsOpen && App.PRTCurrentEWindowDefine == WindowDefine.MaimViewDefine)
+					if (App.AppFile.IsOpen && App.PRTCurrentEWindowDefine == EWindowDefine.Main)
 					{
 						if (App.PRTFixArgs.BIsFixedTime)
 						{
@@ -653,7 +676,7 @@ namespace GARNOMEX
 					}
 					break;
 				case Key.W:
-					if (App.AppFile.IsOpen && App.PRTCurrentEWindowDefine == WindowDefine.MaimViewDefine)
+					if (App.AppFile.IsOpen && App.PRTCurrentEWindowDefine == EWindowDefine.Main)
 					{
 						if (App.PRTFixArgs.BIsFixedTime)
 						{
@@ -662,7 +685,7 @@ namespace GARNOMEX
 					}
 					break;
 				case Key.E:
-					if (App.AppFile.IsOpen && App.PRTCurrentEWindowDefine == WindowDefine.MaimViewDefine)
+					if (App.AppFile.IsOpen && App.PRTCurrentEWindowDefine == EWindowDefine.Main)
 					{
 						if (App.PRTFixArgs.BIsFixedTime)
 						{
@@ -671,7 +694,7 @@ namespace GARNOMEX
 					}
 					break;
 				case Key.U:
-					if (App.AppFile.IsOpen && App.PRTCurrentEWindowDefine == WindowDefine.MaimViewDefine)
+					if (App.AppFile.IsOpen && App.PRTCurrentEWindowDefine == EWindowDefine.Main)
 					{
 						if (IsHasFlaw())
 						{
@@ -680,7 +703,7 @@ namespace GARNOMEX
 					}
 					break;
 				case Key.A:
-					if (App.AppFile.IsOpen && App.PRTCurrentEWindowDefine == WindowDefine.MaimViewDefine)
+					if (App.AppFile.IsOpen && App.PRTCurrentEWindowDefine == EWindowDefine.Main)
 					{
 						if (IsHasFlaw())
 						{
@@ -689,7 +712,7 @@ namespace GARNOMEX
 					}
 					break;
 				case Key.Tab:
-					if (App.AppFile.IsOpen && App.PRTCurrentEWindowDefine == WindowDefine.MaimViewDefine)
+					if (App.AppFile.IsOpen && App.PRTCurrentEWindowDefine == EWindowDefine.Main)
 					{
 						int selectwaveindex = App.PRTWaveParaMsg.Int32CurrentSelectWave;
 						int newselectwaveindex = 0;
@@ -708,7 +731,7 @@ namespace GARNOMEX
 					}
 					break;
 				case Key.L:
-					if (App.AppFile.IsOpen && App.PRTCurrentEWindowDefine == WindowDefine.MaimViewDefine)
+					if (App.AppFile.IsOpen && App.PRTCurrentEWindowDefine == EWindowDefine.Main)
 					{
 						this.myMainView.messageControl.TabItem_PileMessage.IsSelected = true;
 						this.myMainView.messageControl.MeasurePileLength_PreviewMouseLeftButtonUp(null, null);
@@ -717,7 +740,7 @@ namespace GARNOMEX
 					}
 					break;
 				case Key.C:
-					if (App.AppFile.IsOpen && App.PRTCurrentEWindowDefine == WindowDefine.MaimViewDefine)
+					if (App.AppFile.IsOpen && App.PRTCurrentEWindowDefine == EWindowDefine.Main)
 					{
 						this.myMainView.messageControl.TabItem_PileMessage.IsSelected = true;
 						this.myMainView.messageControl.PileWaveSpeed_PreviewMouseLeftButtonUp(null, null);

@@ -6,9 +6,7 @@ using System.Windows.Shell;
 using System.Windows.Controls;
 using System.Printing;
 using System.Windows.Forms;
-using Xceed.Wpf.Toolkit.PropertyGrid;
 using Microsoft.Win32;
-using RecentFileListLib;
 using System.Windows.Xps.Packaging;
 using System.Windows.Xps;
 using System.Windows.Media.Imaging;
@@ -18,7 +16,6 @@ using Aspose.Words.Drawing;
 using Newtonsoft.Json.Linq;
 using Newtonsoft.Json;
 using Common;
-using RTool;
 
 
 namespace GARNOMEX
@@ -117,7 +114,7 @@ namespace GARNOMEX
             RoutedUICommand openFile = BindCommand("OpenFile", OnOpenFile, CanExecute_Openfile);
             RoutedUICommand saveFile = BindCommand("SaveFile", OnSaveFile, CanExecute_Savefile);
             RoutedUICommand saveXmlFile = BindCommand("SaveXmlFile", OnSaveXmlFile, CanExecute_SaveXmlfile);
-            RoutedUICommand ixremexFileTrans = BindCommand("IxremexFileTrans", OnIxremexFileTrans, CanExecute_IxremexFileTrans);
+            RoutedUICommand ixremexFileTrans = BindCommand("IxremexFileTrans", OnRsmFileTrans, CanExecute_RsmFileTrans);
             RoutedUICommand prtToPit = BindCommand("PRTToPIT", OnPRTToPIT, CanExecute_PRTToPIT);
             RoutedUICommand saveAllFile = BindCommand("SaveAllFile", OnSaveAllFile, CanExecute_SaveAllFile);
             RoutedUICommand recoverAllProject = BindCommand("RecoverAllProject", OnRecoverAllProject, CanExecute_RecoverAllProject);

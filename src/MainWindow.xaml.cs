@@ -8,7 +8,6 @@ using System.Windows.Media;
 using Microsoft.Win32;
 using System.IO;
 using System.ComponentModel;
-using RecentFileListLib;
 
 namespace GARNOMEX
 {
@@ -496,7 +495,7 @@ namespace GARNOMEX
                 foreach (String ph in rsmFiles)
                 {
                     CAppFileController myAppFile = new CAppFileController();
-                    myAppFile.OpenRSMFile(ph);
+                    myAppFile.OpenIXREMEXFile(ph);
 
                     int i32pileDiameter = myAppFile.CPRTTestArgs.I32PileDiameter;
                     
@@ -507,7 +506,7 @@ namespace GARNOMEX
                         continue;
                     if (!dia)
                     {
-                        RSMFileTransDialog mess = new RSMFileTransDialog();
+                        IXREMEXFileTransDialog mess = new IXREMEXFileTransDialog();
                         mess.setValue(aimPh, i32pileDiameter);
                         mess.Owner = this;
                         mess.ShowDialog();

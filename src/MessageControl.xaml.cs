@@ -5,7 +5,6 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using Xceed.Wpf.Toolkit.Primitives;
 using System.Text.RegularExpressions;
-using GARNOMEX.Model;
 using System.Windows.Threading;
 using System.Windows.Data;
 

@@ -2,8 +2,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Interop;
-using Spire.Doc.Fields;
-using GARNOMEX.ViewModels.DetectReport;
 namespace GARNOMEX
 {
     public partial class MessageDialog : Window

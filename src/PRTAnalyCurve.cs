@@ -8,12 +8,10 @@ using System.Windows.Input;
 using System.Windows.Media;
 using System.Windows.Media.Animation;
 using System.Windows.Media.Imaging;
-using AduOne;
 using System.Drawing;
 using System.Windows.Shapes;
 using System.IO;
 using System.Windows.Threading;
-using AduOne.DataStruct;
 using System.Threading;
 using Aspose.Words;
 

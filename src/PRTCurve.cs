@@ -1,5 +1,4 @@
 using log4net;
-using Spire.Doc.Fields;
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -15,7 +14,6 @@ using System.Windows.Media.Imaging;
 using System.Windows.Shapes;
 using System.Windows.Threading;
 using System.Xml.Linq;
-using GARNOMEX.Alogm;
 using Rectangle = System.Drawing.Rectangle;
 using Point = System.Windows.Point;
 
@@ -517,7 +515,7 @@ namespace GARNOMEX
                 }
             }
             else if (App.AppFile.IsOpen &&
-                App.PRTCurrentEWindowDefine == EWindow.AnalyzeView)//单波形的时候 处理指数点的线以及桩头桩尾
+                App.PRTCurrentEWindowDefine == EWindowDefine.Main)//单波形的时候 处理指数点的线以及桩头桩尾
             {
                 if (App.PRTFixArgs.BIsFixedTime)//只有定时采集的时候是处理
                 {
@@ -573,7 +571,7 @@ namespace GARNOMEX
             if (e.ClickCount > 1)
             {
                 Rect RectSwitch = new Rect(5, 7, 27, 20);
-                if (App.AppFile.IsOpen && App.PRTCurrentEWindowDefine == EWindow.AnalyzeView && RectSwitch.Contains(p))
+                if (App.AppFile.IsOpen && App.PRTCurrentEWindowDefine == EWindowDefine.Main && RectSwitch.Contains(p))
                 {
                     MainWindow mainWindow = System.Windows.Application.Current.MainWindow as MainWindow;
                     if (mainWindow.myMainView.curveStaff.EDisplayView != DisplayView.Main)
@@ -824,7 +822,7 @@ namespace GARNOMEX
 
             Rect RectAxis = new Rect(_Int32LeftMargin, _Int32UpMargin, (int)_DactualWidth - 3 - _Int32RightMargin - _Int32LeftMargin, (int)_DactualHeight - 3 - _Int32UpMargin - _Int32BottomMargin);
             Point p = e.GetPosition(this);
-            if (App.AppFile.IsOpen && App.PRTCurrentEWindowDefine == EWindow.AnalyzeView)//单波形的时候 处理指数点的线以及桩头桩尾
+            if (App.AppFile.IsOpen && App.PRTCurrentEWindowDefine == EWindowDefine.Main)//单波形的时候 处理指数点的线以及桩头桩尾
             {
                 if (App.PRTFixArgs.BIsFixedTime)//只有定时采集的时候是处理
                 {
@@ -1984,7 +1982,7 @@ namespace GARNOMEX
                     int fillBeginPos = -1;
                     int fillEndPos = -1;
                     SolidBrush softbrush = new SolidBrush(System.Drawing.Color.DeepSkyBlue);
-                    if (_EfillMode == FillMode.Frontfill || _EfillMode == FillMode.TwoWayfill)
+                    if (_EfillMode == FillMode.Forwardfill || _EfillMode == FillMode.TwoWayfill)
                     {
                         for (int i = 0; i < lsPntF.Count; i++)
                         {

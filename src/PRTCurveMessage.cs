@@ -267,7 +267,7 @@ namespace GARNOMEX
                     #endregion
 
                     //绘制背景
-                    if (((Application.Current.MainWindow) as MainWindow).myMainView.curveStaff.EDisplayView == EDisplayViewMode.SingleView)
+                    if (((Application.Current.MainWindow) as MainWindow).myMainView.curveStaff.EDisplayView == DisplayView.SingleWave)
                     {
                         if (_Int32CurrentIndex == 0)
                         {

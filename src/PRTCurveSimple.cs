@@ -12,7 +12,6 @@ using System.Windows.Media.Imaging;
 using System.Drawing.Drawing2D;
 using System.Drawing.Imaging;
 
-using SmartHomeCmd.File_Lib2;
 
 
 namespace GARNOMEX
@@ -136,8 +135,6 @@ namespace GARNOMEX
         /// 右边可用于放置标识矩形
         /// </summary>
         private int _Int32RightMargin = 0; 
-
-        currentMaxMinValue cVMaxMin;
 
         private Rectangle m_Rectangle;
 
@@ -2205,7 +2202,7 @@ namespace GARNOMEX
                         int tmpB = -1;
                         System.Drawing.SolidBrush sbrush = new System.Drawing.SolidBrush(System.Drawing.Color.DeepSkyBlue);
 
-                        if (_EfillMode == FillMode.Frontfill || _EfillMode == FillMode.TwoWayfill)
+                        if (_EfillMode == FillMode.Forwardfill || _EfillMode == FillMode.TwoWayfill)
                         {
 
                             for (int i = 0; i < points.Count; i++)

@@ -59,7 +59,7 @@ namespace GARNOMEX
         private int _Int32RightMargin = 10;             //左右起始位置
         private int _Int32LeftMargin = 95;              //左右起始位置
         private int _Int32BottomMargin = 10;            //探头如果不处于最大时，计算公式改变
-        private PileToeType _pileBottomType = GARNOMEX.PileToeType.SquareToe;  //zhuangui
+        private PileToeType _pileBottomType = GARNOMEX.PileToeType.FlatToe;  //zhuangui
         private bool _bDrawPileHead = false;
         private int _defectInterval = 8;                //缺陷宽度
         /// <summary>
@@ -647,7 +647,7 @@ namespace GARNOMEX
                 Rectangle display = new Rectangle(rect.X, iYTmp + topOffset, rect.Width, iheight);
                 // A square toe is the plain rectangle; tip and reamed toes are traced point by
                 // point so that the right end can change shape.
-                if (PileBottomType == GARNOMEX.PileToeType.SquareToe)
+                if (PileBottomType == GARNOMEX.PileToeType.FlatToe)
                 {
                     backBufferGraphics.DrawRectangle(drawPen, display);
                 }
@@ -1515,7 +1515,7 @@ namespace GARNOMEX
             MainWindow mainWindow = Application.Current.MainWindow as MainWindow; //用于获取放大和缩小波形的方式
             this.m_backgroundColor = System.Drawing.Color.White;
 
-            if (App.PRTCurrentEWindowDefine == CURRENTEWINDOWDEFINE.E_RTWINDOW && mainWindow.myMainView.curveStaff.EDisplayView == CURVESTAFFDISPLAYVIEW.VIEW1)
+            if (App.PRTCurrentEWindowDefine == EWindowDefine.Main && mainWindow.myMainView.curveStaff.EDisplayView == DisplayView.Main)
             {
                 if (INT32CurveIndex == 0)
                 {

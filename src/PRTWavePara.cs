@@ -14,8 +14,6 @@ using System.Drawing.Imaging;
 using System.Diagnostics;
 using System.Windows.Forms;
 using Spire.Doc;
-using Spire.Doc.Documents;
-using Spire.Doc.Fields;
 using System.Data;
 using Aspose.Words;
 using Aspose.Words.Saving;

@@ -9,11 +9,6 @@
 using System.ComponentModel;
 
 using Spire.Doc;
-using Spire.Doc.Printing;
-using Spire.Doc.Collections;
-using Spire.Doc.Documents;
-using Spire.Doc.Fields;
-using Spire.Doc.TableStyles;
 
 namespace GARNOMEX
 {

@@ -6,7 +6,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Data;
 using System.Printing;
-using GARNOMEX.Enum;
 
 namespace GARNOMEX
 {

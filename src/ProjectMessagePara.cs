@@ -471,7 +471,7 @@ namespace GARNOMEX
                         m_TestUnit = m_TestUnit.Trim('\0');
                     }
 
-                    if ((int)(App.PRTCurrentEWindowDefine) == (int)(ENWindowDefine.PRTWINDOWDEFAULT))  //系统
+                    if ((int)(App.PRTCurrentEWindowDefine) == (int)(EWindowDefine.Main))  //系统
                     {
                         if (App.AppFile.IsOpen) { App.PRTWaveParaMsg.BIsDeal = true; }
 
@@ -496,7 +496,7 @@ namespace GARNOMEX
             {
                 this.m_BSensorType = value;
 
-                if ((int)(App.PRTCurrentEWindowDefine) == (int)(ENWindowDefine.PRTWINDOWDEFAULT) && App.AppFile.IsOpen)  //系统
+                if ((int)(App.PRTCurrentEWindowDefine) == (int)(EWindowDefine.Main) && App.AppFile.IsOpen)  //系统
                 {
                     MainWindow f_mainwd;
                     f_mainwd = System.Windows.Application.Current.MainWindow as MainWindow;
@@ -579,7 +579,7 @@ namespace GARNOMEX
                 if (value != this.m_I32PileType)
                 {
                     this.m_I32PileType = value;
-                    if ((int)(App.PRTCurrentEWindowDefine) == (int)(ENWindowDefine.PRTWINDOWDEFAULT) && (App.AppFile.IsOpen))  //系统
+                    if ((int)(App.PRTCurrentEWindowDefine) == (int)(EWindowDefine.Main) && (App.AppFile.IsOpen))  //系统
                     {
                         App.PRTWaveParaMsg.BIsDeal = true;
                     }
@@ -606,7 +606,7 @@ namespace GARNOMEX
                 if (value != this.m_I32ConcreteGrade)
                 {
                     this.m_I32ConcreteGrade = value;
-                    if ((int)(App.PRTCurrentEWindowDefine) == (int)(ENWindowDefine.PRTWINDOWDEFAULT) && (App.AppFile.IsOpen))  //系统
+                    if ((int)(App.PRTCurrentEWindowDefine) == (int)(EWindowDefine.Main) && (App.AppFile.IsOpen))  //系统
                     {
                         App.PRTWaveParaMsg.BIsDeal = true;
                     }
@@ -656,7 +656,7 @@ namespace GARNOMEX
                 if (value != this.m_STRMemo)
                 {
                     this.m_STRMemo = value;
-                    if ((int)(App.PRTCurrentEWindowDefine) == (int)(ENWindowDefine.PRTWINDOWDEFAULT) && (App.AppFile.IsOpen))  //系统
+                    if ((int)(App.PRTCurrentEWindowDefine) == (int)(EWindowDefine.Main) && (App.AppFile.IsOpen))  //系统
                     {
                         App.PRTWaveParaMsg.BIsDeal = true;
                     }
@@ -684,7 +684,7 @@ namespace GARNOMEX
                 {
                     this.m_FMeasureLength = value;
                     this.GetStrStatvValue();
-                    if ((int)(App.PRTCurrentEWindowDefine) == (int)(ENWindowDefine.PRTWINDOWDEFAULT))  //系统
+                    if ((int)(App.PRTCurrentEWindowDefine) == (int)(EWindowDefine.Main))  //系统
                     {
                         if ((App.AppFile.IsOpen) && !App.PRTWaveParaMsg.BIsSwitchChn) { App.PRTWaveParaMsg.BIsDeal = true; }
                         if (App.PRTWaveParaMsg.LCWaveMessage.Count > 0)
@@ -743,7 +743,7 @@ namespace GARNOMEX
                 if (value != this.m_ExponentialAmplification)
                 {
                     this.m_ExponentialAmplification = value;
-                    if ((int)(App.PRTCurrentEWindowDefine) == (int)(ENWindowDefine.PRTWINDOWDEFAULT))  //系统
+                    if ((int)(App.PRTCurrentEWindowDefine) == (int)(EWindowDefine.Main))  //系统
                     {
                         if ((App.AppFile.IsOpen) && !App.PRTWaveParaMsg.BIsSwitchChn) { App.PRTWaveParaMsg.BIsDeal = true; }
                         if (ApplyScenarios == 0)
@@ -786,7 +786,7 @@ namespace GARNOMEX
                 if (value != this.m_ExponentialInitialPosition)
                 {
                     this.m_ExponentialInitialPosition = value;
-                    if ((int)(App.PRTCurrentEWindowDefine) == (int)(ENWindowDefine.PRTWINDOWDEFAULT))  //系统
+                    if ((int)(App.PRTCurrentEWindowDefine) == (int)(EWindowDefine.Main))  //系统
                     {
                         if ((App.AppFile.IsOpen) && !App.PRTWaveParaMsg.BIsSwitchChn && m_ExponentialAmplification > 1) { App.PRTWaveParaMsg.BIsDeal = true; }
                         if (ApplyScenarios == 0)
@@ -987,7 +987,7 @@ namespace GARNOMEX
                         m_UnitID = m_UnitID.Trim('\0');
                     }
 
-                    if ((int)(App.PRTCurrentEWindowDefine) == (int)(ENWindowDefine.PRTWINDOWDEFAULT) && (App.AppFile.IsOpen))  //系统
+                    if ((int)(App.PRTCurrentEWindowDefine) == (int)(EWindowDefine.Main) && (App.AppFile.IsOpen))  //系统
                     {
                         App.PRTWaveParaMsg.BIsDeal = true;
                     }
@@ -1016,7 +1016,7 @@ namespace GARNOMEX
                         m_StrPileID = m_StrPileID.Trim('\0');
                     }
 
-                    if ((int)(App.PRTCurrentEWindowDefine) == (int)(ENWindowDefine.PRTWINDOWDEFAULT) && (App.AppFile.IsOpen))  //系统
+                    if ((int)(App.PRTCurrentEWindowDefine) == (int)(EWindowDefine.Main) && (App.AppFile.IsOpen))  //系统
                     {
                         App.PRTWaveParaMsg.BIsDeal = true;
                     }
@@ -1040,7 +1040,7 @@ namespace GARNOMEX
                 if (value != this.m_GroutingDate)
                 {
                     this.m_GroutingDate = value;
-                    if ((int)(App.PRTCurrentEWindowDefine) == (int)(ENWindowDefine.PRTWINDOWDEFAULT) && (App.AppFile.IsOpen))  //系统
+                    if ((int)(App.PRTCurrentEWindowDefine) == (int)(EWindowDefine.Main) && (App.AppFile.IsOpen))  //系统
                     {
                         App.PRTWaveParaMsg.BIsDeal = true;
                     }
@@ -1066,7 +1066,7 @@ namespace GARNOMEX
                 if (value != this.m_TestDate)
                 {
                     this.m_TestDate = value;
-                    if ((int)(App.PRTCurrentEWindowDefine) == (int)(ENWindowDefine.PRTWINDOWDEFAULT) && (App.AppFile.IsOpen))  //系统
+                    if ((int)(App.PRTCurrentEWindowDefine) == (int)(EWindowDefine.Main) && (App.AppFile.IsOpen))  //系统
                     {
                         App.PRTWaveParaMsg.BIsDeal = true;
                     }
@@ -1092,7 +1092,7 @@ namespace GARNOMEX
                 if (value != this.m_TestTime)
                 {
                     this.m_TestTime = value;
-                    if ((int)(App.PRTCurrentEWindowDefine) == (int)(ENWindowDefine.PRTWINDOWDEFAULT) && (App.AppFile.IsOpen))  //系统
+                    if ((int)(App.PRTCurrentEWindowDefine) == (int)(EWindowDefine.Main) && (App.AppFile.IsOpen))  //系统
                     {
                         App.PRTWaveParaMsg.BIsDeal = true;
                     }
@@ -1116,7 +1116,7 @@ namespace GARNOMEX
                 if (value != this.m_ReportDate)
                 {
                     this.m_ReportDate = value;
-                    if ((int)(App.PRTCurrentEWindowDefine) == (int)(ENWindowDefine.PRTWINDOWDEFAULT) && (App.AppFile.IsOpen))  //系统
+                    if ((int)(App.PRTCurrentEWindowDefine) == (int)(EWindowDefine.Main) && (App.AppFile.IsOpen))  //系统
                     {
                         App.PRTWaveParaMsg.BIsDeal = true;
                     }
@@ -1145,7 +1145,7 @@ namespace GARNOMEX
                         m_EngineName = m_EngineName.Trim('\0');
                     }
 
-                    if ((int)(App.PRTCurrentEWindowDefine) == (int)(ENWindowDefine.PRTWINDOWDEFAULT) && (App.AppFile.IsOpen))  //系统
+                    if ((int)(App.PRTCurrentEWindowDefine) == (int)(EWindowDefine.Main) && (App.AppFile.IsOpen))  //系统
                     {
                         App.PRTWaveParaMsg.BIsDeal = true;
                     }
@@ -1174,7 +1174,7 @@ namespace GARNOMEX
                         m_ContractSection = m_ContractSection.Trim('\0');
                     }
 
-                    if ((int)(App.PRTCurrentEWindowDefine) == (int)(ENWindowDefine.PRTWINDOWDEFAULT) && (App.AppFile.IsOpen))  //系统
+                    if ((int)(App.PRTCurrentEWindowDefine) == (int)(EWindowDefine.Main) && (App.AppFile.IsOpen))  //系统
                     {
                         App.PRTWaveParaMsg.BIsDeal = true;
                     }
@@ -1205,7 +1205,7 @@ namespace GARNOMEX
                         m_InspectionSite = m_InspectionSite.Trim('\0');
                     }
 
-                    if ((int)(App.PRTCurrentEWindowDefine) == (int)(ENWindowDefine.PRTWINDOWDEFAULT) && (App.AppFile.IsOpen))  //系统
+                    if ((int)(App.PRTCurrentEWindowDefine) == (int)(EWindowDefine.Main) && (App.AppFile.IsOpen))  //系统
                     {
                         App.PRTWaveParaMsg.BIsDeal = true;
                     }
@@ -1236,7 +1236,7 @@ namespace GARNOMEX
                         m_ConstructionUnit = m_ConstructionUnit.Trim('\0');
                     }
 
-                    if ((int)(App.PRTCurrentEWindowDefine) == (int)(ENWindowDefine.PRTWINDOWDEFAULT) && (App.AppFile.IsOpen))  //系统
+                    if ((int)(App.PRTCurrentEWindowDefine) == (int)(EWindowDefine.Main) && (App.AppFile.IsOpen))  //系统
                     {
                         App.PRTWaveParaMsg.BIsDeal = true;
                     }
@@ -1267,7 +1267,7 @@ namespace GARNOMEX
                         m_SupervisionUnit = m_SupervisionUnit.Trim('\0');
                     }
 
-                    if ((int)(App.PRTCurrentEWindowDefine) == (int)(ENWindowDefine.PRTWINDOWDEFAULT) && (App.AppFile.IsOpen))  //系统
+                    if ((int)(App.PRTCurrentEWindowDefine) == (int)(EWindowDefine.Main) && (App.AppFile.IsOpen))  //系统
                     {
                         App.PRTWaveParaMsg.BIsDeal = true;
                     }
@@ -1299,7 +1299,7 @@ namespace GARNOMEX
                         m_TestPeople = m_TestPeople.Trim('\0');
                     }
 
-                    if ((int)(App.PRTCurrentEWindowDefine) == (int)(ENWindowDefine.PRTWINDOWDEFAULT) && (App.AppFile.IsOpen))  //系统
+                    if ((int)(App.PRTCurrentEWindowDefine) == (int)(EWindowDefine.Main) && (App.AppFile.IsOpen))  //系统
                     {
                         App.PRTWaveParaMsg.BIsDeal = true;
                     }
@@ -1330,7 +1330,7 @@ namespace GARNOMEX
                         m_VerfiyPeople = m_VerfiyPeople.Trim('\0');
                     }
 
-                    if ((int)(App.PRTCurrentEWindowDefine) == (int)(ENWindowDefine.PRTWINDOWDEFAULT) && (App.AppFile.IsOpen))  //系统
+                    if ((int)(App.PRTCurrentEWindowDefine) == (int)(EWindowDefine.Main) && (App.AppFile.IsOpen))  //系统
                     {
                         App.PRTWaveParaMsg.BIsDeal = true;
                     }
@@ -1362,7 +1362,7 @@ namespace GARNOMEX
                         m_MachineID = m_MachineID.Trim('\0');
                     }
 
-                    if ((int)(App.PRTCurrentEWindowDefine) == (int)(ENWindowDefine.PRTWINDOWDEFAULT) && (App.AppFile.IsOpen))  //系统
+                    if ((int)(App.PRTCurrentEWindowDefine) == (int)(EWindowDefine.Main) && (App.AppFile.IsOpen))  //系统
                     {
                         App.PRTWaveParaMsg.BIsDeal = true;
                     }
@@ -1386,7 +1386,7 @@ namespace GARNOMEX
                 if (value != this.m_InstrumentModel)
                 {
                     this.m_InstrumentModel = value;
-                    if ((int)(App.PRTCurrentEWindowDefine) == (int)(ENWindowDefine.PRTWINDOWDEFAULT) && (App.AppFile.IsOpen))  //系统
+                    if ((int)(App.PRTCurrentEWindowDefine) == (int)(EWindowDefine.Main) && (App.AppFile.IsOpen))  //系统
                     {
                         App.PRTWaveParaMsg.BIsDeal = true;
                     }
@@ -1410,7 +1410,7 @@ namespace GARNOMEX
                 if (value != this.m_ConcreteAge)
                 {
                     this.m_ConcreteAge = value;
-                    if ((int)(App.PRTCurrentEWindowDefine) == (int)(ENWindowDefine.PRTWINDOWDEFAULT) && (App.AppFile.IsOpen))  //系统
+                    if ((int)(App.PRTCurrentEWindowDefine) == (int)(EWindowDefine.Main) && (App.AppFile.IsOpen))  //系统
                     {
                         App.PRTWaveParaMsg.BIsDeal = true;
                     }
@@ -1435,7 +1435,7 @@ namespace GARNOMEX
                 if (value != this.m_I32PileDiameter)
                 {
                     this.m_I32PileDiameter = value;
-                    if ((int)(App.PRTCurrentEWindowDefine) == (int)(ENWindowDefine.PRTWINDOWDEFAULT) && (App.AppFile.IsOpen))  //系统
+                    if ((int)(App.PRTCurrentEWindowDefine) == (int)(EWindowDefine.Main) && (App.AppFile.IsOpen))  //系统
                     {
                         App.PRTWaveParaMsg.BIsDeal = true;
                     }
@@ -1462,7 +1462,7 @@ namespace GARNOMEX
                 if (value != this.m_I32PileDiameterBreadth)
                 {
                     this.m_I32PileDiameterBreadth = value;
-                    if ((int)(App.PRTCurrentEWindowDefine) == (int)(ENWindowDefine.PRTWINDOWDEFAULT) && (App.AppFile.IsOpen))  //系统
+                    if ((int)(App.PRTCurrentEWindowDefine) == (int)(EWindowDefine.Main) && (App.AppFile.IsOpen))  //系统
                     {
                         App.PRTWaveParaMsg.BIsDeal = true;
                     }
@@ -1488,7 +1488,7 @@ namespace GARNOMEX
                 if (value != this.m_I32HighPassFilter)
                 {
                     this.m_I32HighPassFilter = value;
-                    if ((int)(App.PRTCurrentEWindowDefine) == (int)(ENWindowDefine.PRTWINDOWDEFAULT))  //系统
+                    if ((int)(App.PRTCurrentEWindowDefine) == (int)(EWindowDefine.Main))  //系统
                     {
                         if ((App.AppFile.IsOpen) && !App.PRTWaveParaMsg.BIsSwitchChn) { App.PRTWaveParaMsg.BIsDeal = true; }
                         if (ApplyScenarios == 0)
@@ -1527,7 +1527,7 @@ namespace GARNOMEX
                 if (value != this.m_I32LowPassFilter)
                 {
                     this.m_I32LowPassFilter = value;
-                    if ((int)(App.PRTCurrentEWindowDefine) == (int)(ENWindowDefine.PRTWINDOWDEFAULT))  //系统
+                    if ((int)(App.PRTCurrentEWindowDefine) == (int)(EWindowDefine.Main))  //系统
                     {
                         if ((App.AppFile.IsOpen) && !App.PRTWaveParaMsg.BIsSwitchChn) { App.PRTWaveParaMsg.BIsDeal = true; }
                         if (ApplyScenarios == 0)
@@ -1669,7 +1669,7 @@ namespace GARNOMEX
                 if (value != this.m_I32WaveSpeed)
                 {
                     this.m_I32WaveSpeed = value;
-                    if ((int)(App.PRTCurrentEWindowDefine) == (int)(ENWindowDefine.PRTWINDOWDEFAULT))  //系统
+                    if ((int)(App.PRTCurrentEWindowDefine) == (int)(EWindowDefine.Main))  //系统
                     {
                         if ((App.AppFile.IsOpen) && !App.PRTWaveParaMsg.BIsSwitchChn) { App.PRTWaveParaMsg.BIsDeal = true; }
                         if (App.PRTWaveParaMsg.LCWaveMessage.Count > 0 && App.PRTWaveParaMsg.LCWaveMessage.Count > App.PRTWaveParaMsg.Int32CurrentSelectWave)
@@ -1765,7 +1765,7 @@ namespace GARNOMEX
                 {
                     this.m_I32HeadPosition = value;
                     this.OnPropertyChanged("I32HeadPosition");
-                    if ((int)(App.PRTCurrentEWindowDefine) == (int)(ENWindowDefine.PRTWINDOWDEFAULT) && (App.AppFile.IsOpen))  //系统
+                    if ((int)(App.PRTCurrentEWindowDefine) == (int)(EWindowDefine.Main) && (App.AppFile.IsOpen))  //系统
                     {
                         if (m_I32HeadPosition > m_ExponentialInitialPosition)
                         {
@@ -1828,7 +1828,7 @@ namespace GARNOMEX
                 if (value != this.m_FSensitivity)
                 {
                     this.m_FSensitivity = value;
-                    if ((int)(App.PRTCurrentEWindowDefine) == (int)(ENWindowDefine.PRTWINDOWDEFAULT))
+                    if ((int)(App.PRTCurrentEWindowDefine) == (int)(EWindowDefine.Main))
                     {
                         if ((App.AppFile.IsOpen) && !App.PRTWaveParaMsg.BIsSwitchChn) { App.PRTWaveParaMsg.BIsDeal = true; }
                     }

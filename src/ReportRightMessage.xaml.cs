@@ -12,7 +12,6 @@
  */
 using Aspose.Cells;
 using Newtonsoft.Json;
-using GARNOMEX.GSGPRS;
 using System;
 using System.Collections.Generic;
 using System.Data.SqlClient;
@@ -434,7 +433,7 @@ namespace GARNOMEX
                 this.RefreshNode(App.PRTExportDataMng.LDataNode);
 
                 // Passes the record's Number from before the move along with the operation kind.
-                Views.Report.ReportDataExcel.Instance().RefreshReportDataExcel(Int32Number, OperationType.DownToBottom);
+                ReportDataExcel.Instance().RefreshReportDataExcel(Int32Number, OperationType.DownToBottom);
             }
             
         }
@@ -477,7 +476,7 @@ namespace GARNOMEX
                 App.PRTExportDataMng.CurrentSelectIndex++;
                 this.RefreshNode(App.PRTExportDataMng.LDataNode);
 
-                Views.Report.ReportDataExcel.Instance().RefreshReportDataExcel(Int32Number, OperationType.Down);
+                ReportDataExcel.Instance().RefreshReportDataExcel(Int32Number, OperationType.Down);
             }
            
         }
@@ -516,7 +515,7 @@ namespace GARNOMEX
                 App.PRTExportDataMng.CurrentSelectIndex--;
                 this.RefreshNode(App.PRTExportDataMng.LDataNode);
 
-                Views.Report.ReportDataExcel.Instance().RefreshReportDataExcel(Int32Number, OperationType.Up);
+                ReportDataExcel.Instance().RefreshReportDataExcel(Int32Number, OperationType.Up);
             }
            
         }
@@ -564,7 +563,7 @@ namespace GARNOMEX
                 App.PRTExportDataMng.CurrentSelectIndex = 0;
                 this.RefreshNode(App.PRTExportDataMng.LDataNode);
 
-                Views.Report.ReportDataExcel.Instance().RefreshReportDataExcel(Int32Number, OperationType.UpToTop);
+                ReportDataExcel.Instance().RefreshReportDataExcel(Int32Number, OperationType.UpToTop);
             }
         }
 
@@ -674,7 +673,7 @@ namespace GARNOMEX
                             // LPRTAppFile, so those follow every step of the bubble sort rather
                             // than only the final order; this assumes they start in the same order
                             // as LDataNode.
-                            Views.Report.ReportDataExcel.Instance().RefreshReportDataExcel(Int32Jndex, OperationType.Down);
+                            ReportDataExcel.Instance().RefreshReportDataExcel(Int32Jndex, OperationType.Down);
 
                             //交换波形数据和附加数据
                             Swap(App.PRTExportDataMng.LPRTWavePara, Int32Jndex - 1, Int32Jndex);

@@ -11,7 +11,7 @@ namespace GARNOMEX
     {
         public static int intIdNum = 0;
         private int m_int32No = 0;
-        private EReportType m_EReportType = EReportType.None;
+        private EReportType m_EReportType = EReportType.NoReprot;
         private string m_strRptTemplateName;
         private string m_strRptTemplatepath;
         private Spire.Doc.Document m_Document;
