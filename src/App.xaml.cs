@@ -212,8 +212,8 @@ namespace GARNOMEX
                     ReportProjectFileTxtPath = projectFileTxtPath;
                     ReportModeFilePath = modeFilePath;
 
-                    // Replaces the main window named in App.xaml, so report mode opens the report
-                    // window instead.
+                    // Report mode opens the report window instead of the main window that the
+                    // end of OnStartup starts.
                     StartupUri = new Uri("Report/ReportWindow.xaml", UriKind.Relative);
                 }
                 else
@@ -310,6 +310,13 @@ namespace GARNOMEX
             }
 
             LogHelper.WriteLog(string.Format("系统初始化成功", new object[0]));
+
+            // MainWindow.6 builds the main window in code, so it is started here rather than
+            // through a StartupUri; report mode has set StartupUri to the report window instead.
+            if (!IsReportMode)
+            {
+                new MainWindow().Show();
+            }
         }
 
         /// <summary>

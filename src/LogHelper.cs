@@ -4,6 +4,9 @@ using System.Linq;
 using System.Windows;
 using System.IO;
 
+// 程序启动后第一次取日志对象时，读取程序目录下的Log4Net.config
+[assembly: log4net.Config.XmlConfigurator(ConfigFile = "Log4Net.config", Watch = true)]
+
 namespace GARNOMEX
 {
     /// <summary>

@@ -441,10 +441,11 @@ namespace GARNOMEX
 		private void Window_StateChanged(object sender, EventArgs e)
 		{
 		}
-		// 键已由钩子交给HookKeyDown执行，不再交给获得焦点的控件处理一次
+		// 键只经钩子交给HookKeyDown一次；方向键和Tab已在那里换文件、移动波形或换通道，不再由获得焦点的控件再移动一次
 		private void Window_KeyDown(object sender, KeyEventArgs e)
 		{
-			if (!App.IsShortCutStop && keyList.Count == 1 && keyList.Contains(e.Key.ToString()))
+			bool isNavigationKey = e.Key == Key.Up || e.Key == Key.Down || e.Key == Key.Left || e.Key == Key.Right || e.Key == Key.Tab;
+			if (isNavigationKey && !App.IsShortCutStop && keyList.Count == 1 && keyList[0] == e.Key.ToString())
 			{
 				e.Handled = true;
 			}
