@@ -406,7 +406,7 @@ namespace GARNOMEX
             System.Windows.Controls.DockPanel.SetDock(toolbarTray1, System.Windows.Controls.Dock.Top);
             MainToolBar = new System.Windows.Controls.ToolBar();
             MainToolBar.Loaded += MainToolBar_Loaded;
-            AutoImage_OpenFile = new AutoGrayImage();
+            AutoImage_OpenFile = new AutoGrayImage { Source = new BitmapImage(new Uri("pack://application:,,,/Resources/OpenFile.png")) };
             btn_OpenFile = new System.Windows.Controls.Button { Command = openFile, Content = AutoImage_OpenFile };
             MainToolBar.Items.Add(btn_OpenFile);
             BT_WaveRotate = new System.Windows.Controls.Primitives.ToggleButton { Command = waveRotation, Content = "Rotation" };
