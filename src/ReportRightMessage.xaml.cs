@@ -582,8 +582,8 @@ namespace GARNOMEX
             // Remembers the selected record by its PRTWaveParaIndex so the selection can be found
             // again after reordering.
             int currentIndex = dataNodes[App.PRTExportDataMng.CurrentSelectIndex].PRTWaveParaIndex;
-            // Add throws ArgumentException when the comparer reports a key equal to one already
-            // added, so records whose sort keys match make the sort throw.
+            // The comparer never reports two keys as equal, so records whose sort keys match are
+            // all kept.
             Dictionary<string, ReportDataNode> dit = new Dictionary<string, ReportDataNode>(new MyDictionaryComparer());
             var fileNameName = Application.Current.FindResource("RM_FileName").ToString();
             var pileIdName = Application.Current.FindResource("RM_PileId").ToString();
