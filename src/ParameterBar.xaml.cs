@@ -546,6 +546,7 @@ namespace GARNOMEX
             // index - 1 turns the one-based value back into the list position.
             App.FileProject.FileDocumentPath.RemoveAt(index - 1);
             App.FileProject.FilePath.RemoveAt(index - 1);
+            App.FileProject.IsFileAnalyse.RemoveAt(index - 1);
 
             InitialTreeNode(App.FileProject.FileDocumentPath, App.FileProject.FilePath, App.FileProject.IsFileAnalyse);
         }
