@@ -473,8 +473,10 @@ namespace GARNOMEX
         /// </summary>
         private void CanExecute_RecoverAllCHn(object sender, CanExecuteRoutedEventArgs e)
         {
+            // 本命令的快捷键是空格，参数框获得焦点时空格是输入的文字
             if (App.AppFile.IsOpen
-                && App.PRTCurrentEWindowDefine == EWindowDefine.Main)
+                && App.PRTCurrentEWindowDefine == EWindowDefine.Main
+                && !App.IsShortCutStop)
             {
                 e.CanExecute = true;
             }

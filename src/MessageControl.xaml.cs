@@ -83,7 +83,11 @@ typeof(bool), typeof(MessageControl), new SampleMetadata(false, SampleMetadataOp
             SetExponentialUseful(false);
             UpdateTestDateEnable();
             UpdatePileDiameterWidthByPileShape();
-            DtGroutingDateTemp = Convert.ToDateTime(App.PRTWaveParaMsg.CProjectMessagePara.GroutingDate);
+            // 未打开文件时施工日期为空，保留默认的当前时间
+            if (App.PRTWaveParaMsg.CProjectMessagePara.GroutingDate != "")
+            {
+                DtGroutingDateTemp = Convert.ToDateTime(App.PRTWaveParaMsg.CProjectMessagePara.GroutingDate);
+            }
         }
 
         #region 绑定
