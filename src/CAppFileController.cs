@@ -2375,7 +2375,7 @@ namespace GARNOMEX
                 ArgsLocation.ReadArgsLocation(buffer, 14);
                 char strFilter = ' ';
 
-                if (System.Text.Encoding.GetEncoding("GB2312").GetString(buffer, 0, 6).TrimEnd(strFilter).CompareTo("GARNOMEX") == 0)
+                if (System.Text.Encoding.GetEncoding("GB2312").GetString(buffer, 0, 8).TrimEnd(strFilter).CompareTo("GARNOMEX") == 0)
                 {
                     blRes = true;
                 }
@@ -2469,7 +2469,7 @@ namespace GARNOMEX
                 ArgsLocation.ReadArgsLocation(buffer, 14);
                 char strFilter = ' ';
 
-                if (System.Text.Encoding.GetEncoding("GB2312").GetString(buffer, 0, 6).TrimEnd(strFilter).CompareTo("GARNOMEX") == 0
+                if (System.Text.Encoding.GetEncoding("GB2312").GetString(buffer, 0, 8).TrimEnd(strFilter).CompareTo("GARNOMEX") == 0
                     && ArgsLocation.I32WaveDataIndex == 0x10D)
                 {
                     blRes = true;

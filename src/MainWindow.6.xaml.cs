@@ -277,7 +277,7 @@ namespace GARNOMEX
             waveAmpfactor.Items.Add(SevenMI);
             TenMI = NewMenuItem("10", factorFour);
             waveAmpfactor.Items.Add(TenMI);
-            TFMI = NewMenuItem("25", factorFive);
+            TFMI = NewMenuItem("15", factorFive);
             waveAmpfactor.Items.Add(TFMI);
             TTenMI = NewMenuItem("20", factorSix);
             waveAmpfactor.Items.Add(TTenMI);
@@ -305,6 +305,7 @@ namespace GARNOMEX
             setAveragewave = NewMenuItem("Average Wave", setAverageWave);
             waveMenu.Items.Add(setAveragewave);
             AxisFixed = NewMenuItem("Fixed Axis", axisFixed);
+            AxisFixed.IsCheckable = true;
             waveMenu.Items.Add(AxisFixed);
             waveMenu.Items.Add(NewMenuItem("Calculation Mode Settings", setCalMode));
             var languageMenu = new System.Windows.Controls.MenuItem { Header = "Language" };
@@ -342,6 +343,7 @@ namespace GARNOMEX
             PhaseView = NewMenuItem("Phase", phaseViewCommand);
             viewMenu.Items.Add(PhaseView);
             MainPanel = NewMenuItem("Main Panel", mainPanelCommand);
+            MainPanel.IsChecked = true;
             viewMenu.Items.Add(MainPanel);
             menuToolBar = NewMenuItem("Toolbar", toolBarCommand);
             viewMenu.Items.Add(menuToolBar);

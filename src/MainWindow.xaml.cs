@@ -452,6 +452,7 @@ namespace GARNOMEX
         //保存Xml文件
         void OnSaveXmlFile(object sender, ExecutedRoutedEventArgs e)
         {
+            App.AppFile.SaveXmlFile(App.FileProject.OpenFile, App.PRTWaveParaMsg);
         }
 
         //保存Xml文件是否可以执行事件
@@ -492,6 +493,7 @@ namespace GARNOMEX
 
                 int flag = 0;
                 bool dia = false;
+                int unityPileDiameter = 0;
                 foreach (String ph in rsmFiles)
                 {
                     CAppFileController myAppFile = new CAppFileController();
@@ -513,8 +515,13 @@ namespace GARNOMEX
                         if (mess.DialogResult == true)
                         {
                             myAppFile.CPRTTestArgs.I32PileDiameter = mess._I32PileDiameter;
+                            unityPileDiameter = mess._I32PileDiameter;
                             dia = mess.IsUnity;
                         }
+                    }
+                    else
+                    {
+                        myAppFile.CPRTTestArgs.I32PileDiameter = unityPileDiameter;
                     }
 
 

@@ -1265,6 +1265,7 @@ namespace GARNOMEX
             _WaveAllCHnNumber = 3;
             _WaveDataNumber = 1024;
             _LFPRTInitData.Clear();
+            _LFPRTPasteData.Clear();
             _LFPRTDrawData.Clear();
             _LeftData.Clear();
             _RightData.Clear();
@@ -1314,7 +1315,6 @@ namespace GARNOMEX
             for (int ch = 0; ch < _WaveCHnNumber; ch++)
             {
                 float[] data = new float[_WaveDataNumber];
-                _LFPRTPasteData.Add(data);
                 for (int i = 0; i < _WaveDataNumber; i++)
                 {
                     data[i] = cAppFile.CPRTTestData.LFATestData[ch][i];
@@ -1326,6 +1326,10 @@ namespace GARNOMEX
             _projectMessagePara.Int32IntegralOrNot = cAppFile.CPRTTestArgs.I32IsIntegrate;
             _projectMessagePara.Int32SensorType = cAppFile.CPRTTestArgs.I32SensorType;
             InitilaData();
+            foreach (float[] initData in _LFPRTInitData)
+            {
+                _LFPRTPasteData.Add(new float[_WaveDataNumber]);
+            }
             if (CAppFileController.IsAnalyseFileType(cAppFile.PRTOpenFileType))
             {
                 for (int ch = 0; ch < _WaveCHnNumber; ch++)

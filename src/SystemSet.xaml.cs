@@ -300,7 +300,7 @@ namespace GARNOMEX
             if (App.PRTSystemSetData.Int32DefaultDisplayPointCount != iDefaultDisplayPointCount)
             {
                 App.PRTSystemSetData.Int32DefaultDisplayPointCount = iDefaultDisplayPointCount;
-                if (App.FileProject.IsAnalyseFile() == false)
+                if (App.AppFile.IsOpen && App.FileProject.IsAnalyseFile() == false)
                 {
                     AdjustExtendStateByMaxExtend(iDefaultDisplayPointCount);
                 }

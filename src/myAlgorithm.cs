@@ -176,15 +176,43 @@ namespace GARNOMEX
         }
 
         /// <summary>
-        /// In-place forward complex FFT, X[k] = Σ x[j]·e^(−2πi·jk/n), not scaled. n must be a
-        /// power of two; a real wave goes in with its imaginary part zero, and a sine of whole
-        /// period count m comes out with its energy in bins m and n − m.
+        /// In-place forward complex FFT, X[k] = Σ x[j]·e^(−2πi·jk/n), not scaled. A power of two
+        /// goes through the radix-2 FFT, any other n through a plain DFT; a real wave goes in
+        /// with its imaginary part zero, and a sine of whole period count m comes out with its
+        /// energy in bins m and n − m.
         /// </summary>
         /// <param name="real">实部，就地变换</param>
         /// <param name="imag">虚部，就地变换</param>
-        /// <param name="n">点数(2的幂)</param>
+        /// <param name="n">点数</param>
         public static void FFTS(ref float[] real, ref float[] imag, int n)
         {
+            if ((n & (n - 1)) != 0)
+            {
+                double[] cos = new double[n];
+                double[] sin = new double[n];
+                for (int j = 0; j < n; j++)
+                {
+                    cos[j] = Math.Cos(-2d * Math.PI * j / n);
+                    sin[j] = Math.Sin(-2d * Math.PI * j / n);
+                }
+                float[] outReal = new float[n];
+                float[] outImag = new float[n];
+                for (int k = 0; k < n; k++)
+                {
+                    double sumReal = 0, sumImag = 0;
+                    for (int j = 0; j < n; j++)
+                    {
+                        int t = (int)((long)j * k % n);
+                        sumReal += real[j] * cos[t] - imag[j] * sin[t];
+                        sumImag += real[j] * sin[t] + imag[j] * cos[t];
+                    }
+                    outReal[k] = (float)sumReal;
+                    outImag[k] = (float)sumImag;
+                }
+                Array.Copy(outReal, real, n);
+                Array.Copy(outImag, imag, n);
+                return;
+            }
             // Bit-reversal permutation.
             for (int i = 1, j = 0; i < n; i++)
             {

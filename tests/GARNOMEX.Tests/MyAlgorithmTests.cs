@@ -91,10 +91,11 @@ namespace GARNOMEX.Tests
             Assert.Equal(mixed, output);
         }
 
-        [Fact]
-        public void FFTS_PutsASinesEnergyInItsBin()
+        [Theory]
+        [InlineData(1024)] // radix-2
+        [InlineData(1000)] // not a power of two: plain DFT
+        public void FFTS_PutsASinesEnergyInItsBin(int n)
         {
-            const int n = 1024;
             const int bin = 37;
             float[] real = Enumerable.Range(0, n).Select(i => (float)Math.Sin(2 * Math.PI * bin * i / n)).ToArray();
             float[] imag = new float[n];
