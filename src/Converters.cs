@@ -75,18 +75,26 @@ namespace GARNOMEX
     public class Int32ToStringConverter : IValueConverter
     {
         /// <summary>
-        /// The integer as text.
+        /// The integer as text; to an integer target (a selected index) it passes unchanged.
         /// </summary>
         public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
         {
+            if (targetType == typeof(int))
+            {
+                return value;
+            }
             return ((int)value).ToString();
         }
 
         /// <summary>
-        /// The text as an integer, 0 when it is no number.
+        /// The text as an integer, 0 when it is no number; an integer passes unchanged.
         /// </summary>
         public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
         {
+            if (value is int)
+            {
+                return value;
+            }
             int iValue;
             int.TryParse(value as string, out iValue);
             return iValue;

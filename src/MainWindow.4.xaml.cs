@@ -199,8 +199,7 @@ namespace GARNOMEX
 
             for (int i = 0; i < App.PRTExportDataMng.LPRTWavePara.Count; i++)
             {
-                String strFileFullPath = App.FileProject.FileDocumentPath[App.FileProject.FileOpenDocumentIndex - 1] + @"\" +
-                                               App.FileProject.FilePath[App.FileProject.FileOpenDocumentIndex - 1][i];
+                String strFileFullPath = App.PRTExportDataMng.LPRTAppFile[i].StrFilePath;
                 //报告名称
                 string sPRTReportName = this.FindResource("GARNOMEXRpt") as string;
                 sName = sPRTReportName + Path.GetFileName(strFileFullPath.Remove(strFileFullPath.LastIndexOf('.')));

@@ -352,6 +352,7 @@ namespace GARNOMEX
               m_BIsEngineNameChange = m_PrintMessageChange.m_BIsEngineNameChange;
               m_lstProjectName = m_PrintMessageChange.m_lstProjectName;
               m_TestUnit = m_PrintMessageChange.m_TestUnit;
+              m_lstTestingUnit = m_PrintMessageChange.m_lstTestingUnit;
               m_BIsTestingUnitChange = m_PrintMessageChange.m_BIsTestingUnitChange;
               m_TestingMember = m_PrintMessageChange.m_TestingMember;
               m_lstTestingMember = m_PrintMessageChange.m_lstTestingMember;
@@ -365,6 +366,7 @@ namespace GARNOMEX
               m_I32PileShape = m_PrintMessageChange.m_I32PileShape;
               m_BIsPileShapeChange = m_PrintMessageChange.m_BIsPileShapeChange;
               m_I32PileDiameter = m_PrintMessageChange.m_I32PileDiameter;
+              m_I32PileDiameterWidth = m_PrintMessageChange.m_I32PileDiameterWidth;
               m_BIsPileDiameterChange = m_PrintMessageChange.m_BIsPileDiameterChange;
               m_I32ConcreteGrade = m_PrintMessageChange.m_I32ConcreteGrade;
               m_BIsConcreteGradeChange = m_PrintMessageChange.m_BIsConcreteGradeChange;

@@ -170,7 +170,7 @@ namespace GARNOMEX
             if (gDagaGrid.SelectedItem != null)
             {
                 // The new index is stored in App.PRTExportDataMng first, before SwithcProMessage
-                // and the two panel updates are called.
+                // and the left panel update are called.
                 App.PRTExportDataMng.CurrentSelectIndex = gDagaGrid.SelectedIndex;
                 App.PRTExportDataMng.SwithcProMessage();
 
@@ -178,7 +178,6 @@ namespace GARNOMEX
                 if (mainWindow!=null)
                 {
                     mainWindow.myReportView.ReportLeftMessage.UpdateValueOfLength_Precision(0);
-                    mainWindow.myReportView.ReportRightMessage.UpdateValueOfLength_Precision();
                 }               
                 ExportPRTCurve.IsReDraw = true;
 

@@ -270,7 +270,7 @@ namespace GARNOMEX.WordOffice
                 sheet.Cells[21, 0].Value = @"砼等级";
                 sheet.Cells[21, 1].Value = pRTWavePara.CProjectMessagePara.GetConcreteGradestr();
                 sheet.Cells[22, 0].Value = @"桩类别";
-                sheet.Cells[22, 1].Value = pRTWavePara.CProjectMessagePara.GetPileShapestr();
+                sheet.Cells[22, 1].Value = pRTWavePara.CProjectMessagePara.GetPileTypestr();
                 sheet.Cells[23, 0].Value = @"完整性描述";
                 sheet.Cells[23, 1].Value = pRTWavePara.CProjectMessagePara.STRCompleteState;
                
@@ -638,7 +638,7 @@ namespace GARNOMEX.WordOffice
                 for (int j = 0; j < iWaveChnNum; j++)
                 {
                     //波数据行
-                    sheet.Cells[25 + i, j + 2].Value = lstWaveData[j][i].ToString("0.######");
+                    sheet.Cells[25 + i, j + 2].Value = lstWaveData[j + 1][i].ToString("0.######");
                 }
             }
 
