@@ -171,7 +171,10 @@ namespace GARNOMEX
                 {
                     LogHelper.WriteLog("", ex);
                 }
-                OpenCurWord(this.m_strDocFilePath);
+                if (App.IsReportMode == false)
+                {
+                    OpenCurWord(this.m_strDocFilePath);
+                }
             }
             else
             {

@@ -209,7 +209,7 @@ namespace GARNOMEX
                 App.PRTExportDataMng.ClearValue();
                 // The export manager is shared, so it is cleared for each group. Every file whose
                 // EngineName equals this group's name is then added, in the same order to
-                // LPRTWavePara and LPRTAppFile. strArry gets one "1" per added file and is added
+                // LPRTWavePara and LPRTAppFile. strArry gets each added file's name and is added
                 // as a single array for the group.
                 List<string> strArry = new List<string>();
                 strArry.Clear();
@@ -219,13 +219,14 @@ namespace GARNOMEX
                     {
                         App.PRTExportDataMng.LPRTWavePara.Add(lpwp[i]);
                         App.PRTExportDataMng.LPRTAppFile.Add(lacfc[i]);
-                        strArry.Add("1");
+                        strArry.Add(System.IO.Path.GetFileName(strListProject[i]));
                     }
                 }
                 App.PRTExportDataMng.FilePath.Add(strArry.ToArray());
 
                 App.PRTExportDataMng.SetLDataNode();
                 App.PRTExportDataMng.CurrentSelectIndex = 0;
+                App.PRTExportDataMng.SwithcProMessage();
 
                 // Index 0 always exists because each group name came from at least one file in
                 // lpwp. The print message is set from the group's first file.
