@@ -202,7 +202,7 @@ namespace GARNOMEX
                     double sumReal = 0, sumImag = 0;
                     for (int j = 0; j < n; j++)
                     {
-                        int t = (int)((long)j * k % n);
+                        int t = j * k % n;
                         sumReal += real[j] * cos[t] - imag[j] * sin[t];
                         sumImag += real[j] * sin[t] + imag[j] * cos[t];
                     }
