@@ -122,17 +122,14 @@ namespace GARNOMEX
             string arg = string.Empty;
 
             //检测程序是否已经启动
-            int iRunCnt = 1;
-            // The count starts at one and rises once per listed process with this name, this one
-            // included; the first listed process that is not this one, seen after the count passes
-            // five, stops startup. Example: with five such processes listed, the fifth pushes the
-            // count to six, so if that entry is another copy the message is shown.
+            // When more than five processes with this name are listed, this one included, the first
+            // listed process that is not this one stops startup. Example: with five such processes
+            // listed, startup goes on; with six, the message is shown.
             Process instance = Process.GetCurrentProcess();
             Process[] processes = Process.GetProcessesByName(instance.ProcessName);
             foreach (Process process in processes)
             {
-                iRunCnt++;
-                if (process.Id != instance.Id && iRunCnt > 5)
+                if (process.Id != instance.Id && processes.Length > 5)
                 {
                     MessageBox.Show("程序同时启动已超过5个!");
                     // Shutdown only requests the exit, so the next line still runs, and the return
