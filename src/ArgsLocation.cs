@@ -91,11 +91,11 @@ namespace GARNOMEX
         //采集参数目录结构参数清零
         public void Clear()
         {
-            m_I32TestArgsIndex = 0;
-            m_I32WaveDataIndex = 0;
-            m_I32AnalyseResultIndex = 0;
-            m_I32TestMethodIndex = 0;
-            m_I32CoordinateIndex = 0;
+            I32TestArgsIndex = 0;
+            I32WaveDataIndex = 0;
+            I32AnalyseResultIndex = 0;
+            I32TestMethodIndex = 0;
+            I32CoordinateIndex = 0;
         }
         public bool ReadArgsLocation(byte[] buffer, int offset)
         {
