@@ -73,7 +73,7 @@ namespace GARNOMEX
 
             int nGrade = pRTWave.CProjectMessagePara.I32ConcreteGrade;
             // 处理兼容RSM 在测C14旧数据 的情况
-            if (nGrade <= 0 || nGrade % 5 != 0)
+            if (nGrade < 15 || nGrade % 5 != 0)
             {// 非C15至C80，显示非法数据
                 nGrade = 0;
             }
@@ -267,6 +267,14 @@ namespace GARNOMEX
                 return -1;
             }
 
+            int iPileDiameter = 0, iPileDiameterWidth = 0, iExpandedBase = 0, iExpandedBaseWidth = 0;
+            if (cbk_PileShapeFromFile.IsChecked == false &&
+                !(Int32.TryParse(PileDiameter.Text, out iPileDiameter) && Int32.TryParse(PileDiameterWidth.Text, out iPileDiameterWidth)
+                  && Int32.TryParse(ExpandedBase.Text, out iExpandedBase) && Int32.TryParse(ExpandedBaseWidth.Text, out iExpandedBaseWidth)))
+            {
+                return -1;
+            }
+
             for (int i = 0; i < iSCount; i++)
             {
                 String strFilePathTemp = m_vecFilePathNames[i];
@@ -295,10 +303,10 @@ namespace GARNOMEX
                     if (cbk_PileShapeFromFile.IsChecked == false)
                     {
                         paraWaveData.CProjectMessagePara.I32PileShape = cbk_PileShape.SelectedIndex;
-                        paraWaveData.CProjectMessagePara.I32PileDiameter = Convert.ToInt32(PileDiameter.Text.ToString());
-                        paraWaveData.CProjectMessagePara.I32PileDiameterBreadth = Convert.ToInt32(PileDiameterWidth.Text.ToString());
-                        paraWaveData.CProjectMessagePara.I32ExpandedBase = Convert.ToInt32(ExpandedBase.Text.ToString());
-                        paraWaveData.CProjectMessagePara.I32ExpandedBaseBreadth = Convert.ToInt32(ExpandedBaseWidth.Text.ToString());
+                        paraWaveData.CProjectMessagePara.I32PileDiameter = iPileDiameter;
+                        paraWaveData.CProjectMessagePara.I32PileDiameterBreadth = iPileDiameterWidth;
+                        paraWaveData.CProjectMessagePara.I32ExpandedBase = iExpandedBase;
+                        paraWaveData.CProjectMessagePara.I32ExpandedBaseBreadth = iExpandedBaseWidth;
                     }
 
                     // 固定策略中的参数
@@ -506,7 +514,7 @@ namespace GARNOMEX
                 if (cbk_ConcreteGradeFromFile.IsChecked == true)
                 {
                     int nGrade = para.CProjectMessagePara.I32ConcreteGrade;
-                    if (nGrade <= 0 || nGrade % 5 != 0)
+                    if (nGrade < 15 || nGrade % 5 != 0)
                     {// 非C15至C80，显示非法数据
                         nGrade = 0;
                     }
@@ -519,7 +527,7 @@ namespace GARNOMEX
                 else if (sTag == "2")
                 {
                     int nGrade = m_OpenfileWavePara.CProjectMessagePara.I32ConcreteGrade;
-                    if (nGrade <= 0 || nGrade % 5 != 0)
+                    if (nGrade < 15 || nGrade % 5 != 0)
                     {// 非C15至C80，显示非法数据
                         nGrade = 0;
                     }

@@ -152,12 +152,12 @@ namespace GARNOMEX
     {
         /// <summary>
         /// Grade to combo box index, by the rule of BatchAutoAnalyseDialog: a grade that is not a
-        /// positive multiple of 5 shows the first item.
+        /// multiple of 5 from 15 up shows the first item.
         /// </summary>
         public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
         {
             int grade = (int)value;
-            if (grade <= 0 || grade % 5 != 0)
+            if (grade < 15 || grade % 5 != 0)
             {
                 return 0;
             }
