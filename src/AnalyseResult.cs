@@ -931,13 +931,9 @@ namespace GARNOMEX
             }
         }
 
-        /// <summary>
-        /// Writes at most length / 2 characters, so the UTF-16 text never runs into the next
-        /// field (BitConverterHelper.WriteBytesByUnicode counts its limit in characters).
-        /// </summary>
         private static void WriteString(string value, byte[] buffer, ref int i, int length)
         {
-            BitConverterHelper.WriteBytesByUnicode(value, buffer, i, length / 2);
+            BitConverterHelper.WriteBytesByUnicode(value, buffer, i, length);
             i += length;
         }
     }

@@ -62,13 +62,15 @@ namespace GARNOMEX
             {
                 if (!string.IsNullOrEmpty(iData))
                 {
-                    if (length >= iData.Length)
+                    if (length >= System.Text.Encoding.GetEncoding("Unicode").GetByteCount(iData))
                     {
                         System.Text.Encoding.GetEncoding("Unicode").GetBytes(iData, 0, iData.Length, buffer, offset);
                     }
                     else
                     {
-                        System.Text.Encoding.GetEncoding("Unicode").GetBytes(iData, 0, length, buffer, offset);
+                        int n = Math.Min(length, iData.Length);
+                        while (n > 0 && System.Text.Encoding.GetEncoding("Unicode").GetByteCount(iData.Substring(0, n)) > length) n--;
+                        System.Text.Encoding.GetEncoding("Unicode").GetBytes(iData, 0, n, buffer, offset);
                     }
                 }
             }
@@ -143,13 +145,15 @@ namespace GARNOMEX
             {
                 if (!string.IsNullOrEmpty(iData))
                 {
-                    if (length >= iData.Length)
+                    if (length >= System.Text.Encoding.GetEncoding("GB2312").GetByteCount(iData))
                     {
                         System.Text.Encoding.GetEncoding("GB2312").GetBytes(iData, 0, iData.Length, buffer, offset);
                     }
                     else
                     {
-                        System.Text.Encoding.GetEncoding("GB2312").GetBytes(iData, 0, length, buffer, offset);
+                        int n = Math.Min(length, iData.Length);
+                        while (n > 0 && System.Text.Encoding.GetEncoding("GB2312").GetByteCount(iData.Substring(0, n)) > length) n--;
+                        System.Text.Encoding.GetEncoding("GB2312").GetBytes(iData, 0, n, buffer, offset);
                     }
                 }
             }

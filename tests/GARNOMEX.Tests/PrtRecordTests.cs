@@ -77,6 +77,12 @@ namespace GARNOMEX.Tests
 
             AssertSameArgs(written, read);
             Assert.Equal("A1", read.STRProjectName);
+
+            // A text longer than its 9 bytes is cut to whole characters that fit, so the pile ID
+            // at 94 stays inside the 103 bytes.
+            written.STRPileID = "桩号-123456";
+            written.WriteOldFile(ref buffer, 5);
+            Assert.All(buffer[(5 + 103)..], b => Assert.Equal(0, b));
         }
 
         [Fact]
