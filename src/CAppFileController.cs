@@ -201,11 +201,13 @@ namespace GARNOMEX
                 filedata = new byte[10];
                 if (filedata != null)
                 {
-                    System.IO.FileStream fw = new System.IO.FileStream(path, System.IO.FileMode.Create, System.IO.FileAccess.Write);
-                    MainWindow mainWindow = System.Windows.Application.Current.MainWindow as MainWindow;
-                    fw.Write(filedata, 0, filedata.Length);
-                    fw.Flush();
-                    fw.Close();
+                    using (System.IO.FileStream fw = new System.IO.FileStream(path, System.IO.FileMode.Create, System.IO.FileAccess.Write))
+                    {
+                        MainWindow mainWindow = System.Windows.Application.Current.MainWindow as MainWindow;
+                        fw.Write(filedata, 0, filedata.Length);
+                        fw.Flush();
+                        fw.Close();
+                    }
                     bIsOpen = true;
                     App.PRTJSONIni.DocProjectmessageChange(App.PRTWaveParaMsg.CProjectMessagePara, App.FileProject.FileDocumentPath[App.FileProject.FileOpenDocumentIndex - 1]);
                     App.PRTJSONIni.WritePRTJsonIni(App.FileProject.FileDocumentPath[App.FileProject.FileOpenDocumentIndex - 1]);
@@ -248,11 +250,13 @@ namespace GARNOMEX
             {
                 if (filedata != null)
                 {
-                    System.IO.FileStream fw = new System.IO.FileStream(path, System.IO.FileMode.Create, System.IO.FileAccess.Write);
-                    MainWindow mainWindow = System.Windows.Application.Current.MainWindow as MainWindow;
-                    fw.Write(filedata, 0, filedata.Length);
-                    fw.Flush();
-                    fw.Close();
+                    using (System.IO.FileStream fw = new System.IO.FileStream(path, System.IO.FileMode.Create, System.IO.FileAccess.Write))
+                    {
+                        MainWindow mainWindow = System.Windows.Application.Current.MainWindow as MainWindow;
+                        fw.Write(filedata, 0, filedata.Length);
+                        fw.Flush();
+                        fw.Close();
+                    }
                     bIsOpen = true;
                     if (isSaveProject)
                     {
@@ -1873,7 +1877,7 @@ namespace GARNOMEX
                 pointDistance =  CPRTAnalyseResult.I32PointSourceFrom,  //打点距离 0：扁担 1：皮尺 2：中心
                 workNo = "",  //施工号
                 sideLength = CPRTAnalyseResult.I32PileDiameterBreadth,  //边长，mm
-                concreteStrength = "C" + (CPRTAnalyseResult.ConcreteGrade).ToString(),  //砼强度 (前面带C)
+                concreteStrength = "C" + prtWavePara.CProjectMessagePara.I32ConcreteGrade.ToString(),  //砼强度 (前面带C)
                 remarks = completeState,  //备注信息(桩身质量检测备注)
             }, "projectInfo");
             root.Add(projectElement);
@@ -2120,7 +2124,7 @@ namespace GARNOMEX
             byte[] bytes = Convert.FromBase64String(value);
 
             // 将字节数组转换为double  
-            return Convert.ToSingle(System.Text.Encoding.UTF8.GetString(bytes));
+            return (float)BitConverter.ToDouble(bytes, 0);
         }
         /// <summary>
         /// 将Sm2加密后字符串转换为解密
@@ -2581,13 +2585,15 @@ namespace GARNOMEX
                 //其他方式
                 else
                 {
-                    FileStream fw = new FileStream(filepath, FileMode.Open, FileAccess.Read);
+                    byte[] filebyte;
+                    using (FileStream fw = new FileStream(filepath, FileMode.Open, FileAccess.Read))
+                    {
+                        long fileLen = fw.Length;
 
-                    long fileLen = fw.Length;
-
-                    byte[] filebyte = new byte[fileLen];
-                    fw.Read(filebyte, 0, ((int)fileLen));
-                    fw.Close();
+                        filebyte = new byte[fileLen];
+                        fw.Read(filebyte, 0, ((int)fileLen));
+                        fw.Close();
+                    }
 
                     OpenFileType openFileType = GetFileType(filebyte);
                     if (IsAnalyseFileType(openFileType) || openFileType == OpenFileType.OldAnalyse)
@@ -2613,7 +2619,10 @@ namespace GARNOMEX
                     CAppFileController fileController = new CAppFileController();
                     PRTWavePara prtWavePara = new PRTWavePara();//声明你所有的波形处理类数值都是关于本条文件的
                     App.PRTWaveParaMsg.BIsDeal = false;//先关文件处理类
-                    fileController.OpenFile(strFilePath);
+                    if (!fileController.OpenFile(strFilePath))
+                    {
+                        continue;
+                    }
                     prtWavePara.SetValue(fileController, false);
                     prtWavePara.SetFixArgsValue(App.PRTFixArgs);
                     fileController.SaveFile(strFilePath, prtWavePara);
@@ -2635,7 +2644,10 @@ namespace GARNOMEX
                 {
                     string strFilePath = App.FileProject.FileDocumentPath[icurrentIndex - 1] + "\\" + App.FileProject.FilePath[icurrentIndex - 1][j];
                     CAppFileController fileController = new CAppFileController();
-                    fileController.OpenFile(strFilePath);
+                    if (!fileController.OpenFile(strFilePath))
+                    {
+                        continue;
+                    }
                     fileController.RecoverAsFile(strFilePath);
                     //将当前文件设置为未分析
                     App.FileProject.IsFileAnalyse[icurrentIndex - 1][j] = false;
