@@ -27,7 +27,10 @@ namespace GARNOMEX
             GetAnalyseFilePath();
             IsCurrentOpenFileAnalyse = CurrentFileAnlayseAndSelectIndex();
             GetAnalyseFiledata();
-            SwithcProMessage();
+            if (LPRTWavePara.Count > 0)
+            {
+                SwithcProMessage();
+            }
         }
 
         /// <summary>
@@ -565,6 +568,7 @@ namespace GARNOMEX
             SaveProMessage();//当前选中值
             LPRTAppFile[CurrentSelectIndex].SaveFile(t_path, LPRTWavePara[CurrentSelectIndex]);
             App.FileProject.AddNotApplyPorjectFilePath();
+            isSuccess = true;
             return isSuccess;
         }
 
