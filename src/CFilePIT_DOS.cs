@@ -143,10 +143,12 @@ namespace GARNOMEX
             {
                 if (filedata != null)
                 {
-                    FileStream fStream = new FileStream(path, FileMode.Create, FileAccess.Write);
-                    fStream.Write(filedata, 0, filedata.Length);
-                    fStream.Flush();
-                    fStream.Close();
+                    using (FileStream fStream = new FileStream(path, FileMode.Create, FileAccess.Write))
+                    {
+                        fStream.Write(filedata, 0, filedata.Length);
+                        fStream.Flush();
+                        fStream.Close();
+                    }
 
                     bLightOn = true; 
                 }
