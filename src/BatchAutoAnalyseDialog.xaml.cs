@@ -103,11 +103,14 @@ namespace GARNOMEX
                     {
                         try
                         {
-                            System.IO.FileStream fileOpen = new System.IO.FileStream(file.FullName, System.IO.FileMode.Open, System.IO.FileAccess.Read);
-                            long nFileLen = fileOpen.Length;
-                            Byte[] bstring = new Byte[nFileLen];
-                            fileOpen.Read(bstring, 0, (int)nFileLen);
-                            fileOpen.Close();
+                            Byte[] bstring;
+                            using (System.IO.FileStream fileOpen = new System.IO.FileStream(file.FullName, System.IO.FileMode.Open, System.IO.FileAccess.Read))
+                            {
+                                long nFileLen = fileOpen.Length;
+                                bstring = new Byte[nFileLen];
+                                fileOpen.Read(bstring, 0, (int)nFileLen);
+                                fileOpen.Close();
+                            }
 
                             bool bIsProcessed = CAppFileController.IsAnalyseFileType(App.AppFile.GetFileType(bstring));
                             if (!bIsProcessed)

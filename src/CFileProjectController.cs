@@ -587,12 +587,14 @@ namespace GARNOMEX
             {
                 try
                 {
-                    FileStream fs;
-                    fs = new FileStream(filepath, FileMode.Open, FileAccess.Read);
-                    Int64 fileLength = fs.Length;
-                    byte[] fileContent = new byte[fileLength];
-                    fs.Read(fileContent, 0, (int)fileLength);
-                    fs.Close();
+                    byte[] fileContent;
+                    using (FileStream fs = new FileStream(filepath, FileMode.Open, FileAccess.Read))
+                    {
+                        Int64 fileLength = fs.Length;
+                        fileContent = new byte[fileLength];
+                        fs.Read(fileContent, 0, (int)fileLength);
+                        fs.Close();
+                    }
                     if (App.AppFile.GetFileType(fileContent) != OpenFileType.Error)
                     {
                         bRight = true;
