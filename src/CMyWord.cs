@@ -116,6 +116,7 @@ namespace GARNOMEX
         {
             string temp = title;
             string sTemp = System.IO.Path.GetTempFileName();
+            System.IO.File.Delete(sTemp);
             string tempPath = System.IO.Path.GetTempPath();
 
             m_strDocFilePath = tempPath + temp + System.Guid.NewGuid().ToString() + ".dot";
@@ -483,13 +484,16 @@ namespace GARNOMEX
                 return;
             }
 
-            System.Drawing.Image image = System.Drawing.Image.FromStream(new MemoryStream(File.ReadAllBytes(sFileName)));
+            MemoryStream imageStream = new MemoryStream(File.ReadAllBytes(sFileName));
+            System.Drawing.Image image = System.Drawing.Image.FromStream(imageStream);
             System.Drawing.Bitmap bitmap = new System.Drawing.Bitmap(image);
             System.Drawing.Rectangle rec = new System.Drawing.Rectangle(0, 0, image.Width, (int)(image.Height - image.Height * dPercentage));
             System.Drawing.Bitmap destBitmap = bitmap.Clone(rec, bitmap.PixelFormat);
             destBitmap.Save(sFileName);
             image.Dispose();
             destBitmap.Dispose();
+            bitmap.Dispose();
+            imageStream.Dispose();
         }
 
         /// <summary>
@@ -565,6 +569,7 @@ namespace GARNOMEX
             {
                 CustomWait.Stop();
                 System.Windows.MessageBox.Show(System.Windows.Application.Current.FindResource("IXREMEX_ExportRprFailCloseFile") as string, null, System.Windows.MessageBoxButton.OK, System.Windows.MessageBoxImage.Hand);
+                bOpen = false;
             }
             RemoveAllTmpFile();
             if (bOpen && !App.IsReportMode)
@@ -1000,7 +1005,7 @@ namespace GARNOMEX
             {
                 if (App.PRTPrintMessageChange.BIsTestDateChange)
                 {
-                    sRet = App.PRTPrintMessageChange.TestDate;
+                    sRet = ItemStr + ":" + App.PRTPrintMessageChange.TestDate;
                 }
                 else
                 {
@@ -3458,6 +3463,9 @@ namespace GARNOMEX
                                     newBitmap2.Dispose();
                                     newBitmap3.Dispose();
                                     originalImage.Dispose();
+                                    g.Dispose();
+                                    newBitmap11.Dispose();
+                                    stream.Dispose();
                                 }
 
                             }
