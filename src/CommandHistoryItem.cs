@@ -323,6 +323,10 @@ namespace GARNOMEX
             }
 
             string chineseTip = string.Format("复原成功：{0}通道的{1}的操作已复原", szCurSelectWave, szWaveDealType);
+            if (App.PRTSystemSetData.SLanguage != "zh-CN")
+            {
+                chineseTip = string.Format("Recovery successfully：the operation on channel {0} has been recovered", szCurSelectWave);
+            }
 
             try
             {         
@@ -363,7 +367,7 @@ namespace GARNOMEX
                         {
                             App.PRTWaveParaMsg.WaveRoaZeroPosition[App.PRTWaveParaMsg.Int32CurrentSelectWave].Add(temp);
                         }
-                        myMainWin.myMainView.curveStaff.EWaveDeal = WaveDeal.WavefromRotation;
+                        myMainWin.myMainView.curveStaff.EWaveDeal = WaveDeal.RotatZero;
                         myMainWin.myMainView.curveStaff.BWaveDeal = true;
                         break;
                     case WaveOperationType.waveformrotationUpOrDown:
