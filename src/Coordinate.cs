@@ -47,8 +47,8 @@ namespace GARNOMEX
         }
         public void Clear()
         {
-            m_FLongitude = 0;
-            m_FDimensionality = 0;
+            Flongitude = 0;
+            Fdimensionality = 0;
         }
 
         //读坐标
