@@ -488,7 +488,7 @@ namespace GARNOMEX
             //定义桩身合成命令
             _syntheticPileBottomCommand = new RoutedUICommand("syntheticPileBottom", "syntheticPileBottom",
                 typeof(CustomCommands));
-            _saveasCommand.InputGestures.Add(new KeyGesture(Key.None, ModifierKeys.None, "Ctrl+Shift+S"));
+            _syntheticPileBottomCommand.InputGestures.Add(new KeyGesture(Key.None, ModifierKeys.None, "Ctrl+Shift+S"));
 
             //反向桩身判定
             _reversePileBottomCommand = new RoutedUICommand("reversePileBottom", "reversePileBottom",
