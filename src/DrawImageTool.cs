@@ -63,6 +63,10 @@ namespace GARNOMEX
             {
                 throw ex;
             }
+            finally
+            {
+                thum.Dispose();
+            }
         }
 
         public static WriteableBitmap CreateWriteableBitmap(int ImgWidth, int ImgHeigth,int DPIX=Resolution, int DPIY=Resolution)
@@ -263,7 +267,7 @@ namespace GARNOMEX
                     }
                 }
 
-            font = null;
+            font.Dispose();
             brush = null;
             pen = null;
                 graphics.Flush();
@@ -291,7 +295,7 @@ namespace GARNOMEX
             TextOptions.SetTextRenderingMode(rlnWriteBitmap, TextRenderingMode.ClearType);
             rlnWriteBitmap.Lock();
 
-            using (System.Drawing.Bitmap charBit = new Bitmap(ImgWidth + 1, ImgHeigth, rlnWriteBitmap.BackBufferStride, System.Drawing.Imaging.PixelFormat.Format24bppRgb, rlnWriteBitmap.BackBuffer))
+            using (System.Drawing.Bitmap charBit = new Bitmap(ImgWidth, ImgHeigth, rlnWriteBitmap.BackBufferStride, System.Drawing.Imaging.PixelFormat.Format24bppRgb, rlnWriteBitmap.BackBuffer))
             {
                 charBit.SetResolution(DPIX, DPIY);
 
@@ -308,7 +312,7 @@ namespace GARNOMEX
                 double xheigth = size.Width;
                 if (tlen > xheigth)
                 {
-                    xep = (int)Math.Ceiling(Math.Log(tlen / xheigth, 2));
+                    xep = (int)Math.Floor(Math.Log(tlen / xheigth, 2));
                     xep = (int)Math.Pow(2, xep * 1.0);
                     graduationCount =graduationCount* xep;
                     graduation = graduation/ xep;
@@ -350,7 +354,7 @@ namespace GARNOMEX
                 if (!string.IsNullOrEmpty(sRulerName))
                 {
                     size = graphics.MeasureString(sRulerName, font);
-                    FX = (int)(tlen*4- size.Width / 2);
+                    FX = (int)(tlen*graduationCount- size.Width / 2);
                     graphics.DrawString(sRulerName, font, brush, new Point(FX, FY1), sf);
 
                 }
@@ -358,9 +362,10 @@ namespace GARNOMEX
 
 
 
-                font = null;
+                font.Dispose();
                 brush = null;
-                pen = null;
+                pen.Dispose();
+                sf.Dispose();
 
                     graphics.Flush();
                     graphics.Dispose();
@@ -429,6 +434,7 @@ namespace GARNOMEX
             {
                 backBufferGraphics.DrawString(sValue, font, brush, new PointF(x1, y1), stringformat);
             }
+            stringformat.Dispose();
 
 
         }
@@ -816,8 +822,8 @@ namespace GARNOMEX
             DrawMyString(graphics, szTitle, width / 2, 0, width, TitleHeight, font, sb, 1,false);
 
 
-            font = null;
-            sb = null;
+            font.Dispose();
+            sb.Dispose();
         }
 
         public static int TitleFontSize
