@@ -239,6 +239,8 @@ namespace GARNOMEX
                     CalculateRadio(rectAxis);
                     DrawCoordinateAxis(backBufferGraphics, pen, rectAxis);
                     DrawWave(backBufferGraphics, pen, rectAxis);
+                    pen.Dispose();
+                    solidBrush.Dispose();
                     backBufferGraphics.Flush();
                     backBufferGraphics.Dispose();
                 }
@@ -271,6 +273,7 @@ namespace GARNOMEX
                 midLinePen.DashStyle = System.Drawing.Drawing2D.DashStyle.Dash;
                 midLinePen.DashOffset = 8;
             }
+            midLinePen.Dispose();
             System.Drawing.StringFormat formatVerVertical = new System.Drawing.StringFormat(System.Drawing.StringFormatFlags.NoWrap)
             {
 
@@ -292,10 +295,10 @@ namespace GARNOMEX
                 string StrUnit = "m";
                 RectangleF rectangleF3 = new RectangleF(RectAxis.X + RectAxis.Width - 20, RectAxis.Y + RectAxis.Height + _Int32AxisScaleLength - 2, 30f, 18f);
                 float fFontSize = ShareElement.GetSuitableFontSize(backBufferGraphics, "微软雅黑", StrUnit, new Rectangle((int)rectangleF3.X, (int)rectangleF3.Y, (int)rectangleF3.Width, (int)rectangleF3.Height), 12f, 1f);
-                backBufferGraphics.DrawString(StrUnit, new Font("微软雅黑", fFontSize), new System.Drawing.SolidBrush(Color.Black), rectangleF3, formatHor);
+                DrawLabel(backBufferGraphics, StrUnit, fFontSize, rectangleF3, formatHor);
                 float fForwardM = 0f;
                 float fBackWardM = 0f;
-                if (m_isSurePileLength)
+                if (m_isSurePileLength && _Int32GanBottom > _Int32FWavePremier)
                 {
                     fForwardM = _Int32FWavePremier * m_FPresetLength / (_Int32GanBottom - _Int32FWavePremier);
                     fBackWardM = (_Int32SampleNumber - _Int32FWavePremier) * m_FPresetLength / (_Int32GanBottom - _Int32FWavePremier);
@@ -333,7 +336,7 @@ namespace GARNOMEX
                 backBufferGraphics.DrawLine(pen, new System.Drawing.PointF(RectAxis.X + fPilePremierPosition, (float)(RectAxis.Y + RectAxis.Height)), new System.Drawing.PointF(RectAxis.X + fPilePremierPosition, (float)(RectAxis.Y + RectAxis.Height + _Int32AxisScaleLength)));
                 RectangleF rectangleF2 = new RectangleF(RectAxis.X + fPilePremierPosition - 20, RectAxis.Y + RectAxis.Height + _Int32AxisScaleLength - 2, 40f, 20f);
                 fFontSize = ShareElement.GetSuitableFontSize(backBufferGraphics, "微软雅黑", "0", new Rectangle((int)rectangleF2.X, (int)rectangleF2.Y, (int)rectangleF2.Width, (int)rectangleF2.Height), 12f, 1f);
-                backBufferGraphics.DrawString("0", new Font("微软雅黑", fFontSize), new System.Drawing.SolidBrush(Color.Black), rectangleF2, formatVerVertical);
+                DrawLabel(backBufferGraphics, "0", fFontSize, rectangleF2, formatVerVertical);
                 //绘制桩头前刻度线
                 float fPosition = fPilePremierPosition - fIntervalPixel;
                 int nPrecision = 1;
@@ -344,7 +347,7 @@ namespace GARNOMEX
                     LocInterval = 0f - fIntervalM * nPrecision;
                     string StrInterval = LocInterval.ToString();
                     fFontSize = ShareElement.GetSuitableFontSize(backBufferGraphics, "微软雅黑", StrInterval, new Rectangle((int)rectangleF.X, (int)rectangleF.Y, (int)rectangleF.Width, (int)rectangleF.Height), 12f, 1f);
-                    backBufferGraphics.DrawString(StrInterval, new Font("微软雅黑", fFontSize), new System.Drawing.SolidBrush(Color.Black), rectangleF, formatVerVertical);
+                    DrawLabel(backBufferGraphics, StrInterval, fFontSize, rectangleF, formatVerVertical);
                     for (int n5HengSub = 0; n5HengSub < 5; n5HengSub++)
                     {
                         backBufferGraphics.DrawLine(pen, new System.Drawing.PointF(RectAxis.X + fPosition + fIntervalPixel / 5 * n5HengSub, (float)(RectAxis.Y + RectAxis.Height)), new System.Drawing.PointF(RectAxis.X + fPosition + fIntervalPixel / 5 * n5HengSub, (float)(RectAxis.Y + RectAxis.Height + _Int32AxisScaleLength - 2)));
@@ -373,7 +376,7 @@ namespace GARNOMEX
                     LocInterval = fIntervalM * nPrecision;
                     string StrInterval = LocInterval.ToString();
                     fFontSize = ShareElement.GetSuitableFontSize(backBufferGraphics, "微软雅黑", StrInterval, new Rectangle((int)rectangleF.X, (int)rectangleF.Y, (int)rectangleF.Width, (int)rectangleF.Height), 12f, 1f);
-                    backBufferGraphics.DrawString(StrInterval, new Font("微软雅黑", fFontSize), new System.Drawing.SolidBrush(Color.Black), rectangleF, formatVerVertical);
+                    DrawLabel(backBufferGraphics, StrInterval, fFontSize, rectangleF, formatVerVertical);
                     for (int n5HengSub = 0; n5HengSub < 5; n5HengSub++)
                     {
                         backBufferGraphics.DrawLine(pen, new System.Drawing.PointF(RectAxis.X + fPosition - fIntervalPixel / 5 * n5HengSub, (float)(RectAxis.Y + RectAxis.Height)), new System.Drawing.PointF(RectAxis.X + fPosition - fIntervalPixel / 5 * n5HengSub, (float)(RectAxis.Y + RectAxis.Height + _Int32AxisScaleLength - 2)));
@@ -426,7 +429,7 @@ namespace GARNOMEX
                 backBufferGraphics.DrawLine(pen, new System.Drawing.PointF(RectAxis.X + fPilePremierPosition, (float)(RectAxis.Y + RectAxis.Height)), new System.Drawing.PointF(RectAxis.X + fPilePremierPosition, (float)(RectAxis.Y + RectAxis.Height + _Int32AxisScaleLength)));
                 RectangleF rectangleF2 = new RectangleF(RectAxis.X + fPilePremierPosition - 20, RectAxis.Y + RectAxis.Height + _Int32AxisScaleLength - 2, 40f, 18f);
                 fFontSize = ShareElement.GetSuitableFontSize(backBufferGraphics, "微软雅黑", "0", new Rectangle((int)rectangleF2.X, (int)rectangleF2.Y, (int)rectangleF2.Width, (int)rectangleF2.Height), 12f, 1f);
-                backBufferGraphics.DrawString("0", new Font("微软雅黑", fFontSize), new System.Drawing.SolidBrush(Color.Black), rectangleF2, formatVerVertical);
+                DrawLabel(backBufferGraphics, "0", fFontSize, rectangleF2, formatVerVertical);
                 //绘制桩头前刻度线
                 float fPosition = fPilePremierPosition - fIntervalPixel;
                 int nPrecision = 1;
@@ -437,7 +440,7 @@ namespace GARNOMEX
                     LocInterval = 0f - fIntervalM * nPrecision;
                     string StrInterval = LocInterval.ToString();
                     fFontSize = ShareElement.GetSuitableFontSize(backBufferGraphics, "微软雅黑", StrInterval, new Rectangle((int)rectangleF.X, (int)rectangleF.Y, (int)rectangleF.Width, (int)rectangleF.Height), 12f, 1f);
-                    backBufferGraphics.DrawString(StrInterval, new Font("微软雅黑", fFontSize), new System.Drawing.SolidBrush(Color.Black), rectangleF, formatVerVertical);
+                    DrawLabel(backBufferGraphics, StrInterval, fFontSize, rectangleF, formatVerVertical);
                     for (int n5HengSub = 0; n5HengSub < 5; n5HengSub++)
                     {
                         backBufferGraphics.DrawLine(pen, new System.Drawing.PointF(RectAxis.X + fPosition + fIntervalPixel / 5 * n5HengSub, (float)(RectAxis.Y + RectAxis.Height)), new System.Drawing.PointF(RectAxis.X + fPosition + fIntervalPixel / 5 * n5HengSub, (float)(RectAxis.Y + RectAxis.Height + _Int32AxisScaleLength - 2)));
@@ -465,7 +468,7 @@ namespace GARNOMEX
                     RectangleF rectangleF = new RectangleF(RectAxis.X + fPosition - 20, RectAxis.Y + RectAxis.Height + _Int32AxisScaleLength - 2, 40f, 18f);
                     string StrInterval = (fIntervalM * nPrecision).ToString();
                     fFontSize = ShareElement.GetSuitableFontSize(backBufferGraphics, "微软雅黑", StrInterval, new Rectangle((int)rectangleF.X, (int)rectangleF.Y, (int)rectangleF.Width, (int)rectangleF.Height), 12f, 1f);
-                    backBufferGraphics.DrawString(StrInterval, new Font("微软雅黑", fFontSize), new System.Drawing.SolidBrush(Color.Black), rectangleF, formatVerVertical);
+                    DrawLabel(backBufferGraphics, StrInterval, fFontSize, rectangleF, formatVerVertical);
                     for (int n5HengSub = 0; n5HengSub < 5; n5HengSub++)
                     {
                         backBufferGraphics.DrawLine(pen, new System.Drawing.PointF(RectAxis.X + fPosition - fIntervalPixel / 5 * n5HengSub, (float)(RectAxis.Y + RectAxis.Height)), new System.Drawing.PointF(RectAxis.X + fPosition - fIntervalPixel / 5 * n5HengSub, (float)(RectAxis.Y + RectAxis.Height + _Int32AxisScaleLength - 2)));
@@ -486,7 +489,7 @@ namespace GARNOMEX
                 }
                 RectangleF rectangleF3 = new RectangleF(RectAxis.X + RectAxis.Width - 20, RectAxis.Y + RectAxis.Height + _Int32AxisScaleLength - 2, 30f, 18f);
                 fFontSize = ShareElement.GetSuitableFontSize(backBufferGraphics, "微软雅黑", Unit, new Rectangle((int)rectangleF3.X, (int)rectangleF3.Y, (int)rectangleF3.Width, (int)rectangleF3.Height), 12f, 1f);
-                backBufferGraphics.DrawString(Unit, new Font("微软雅黑", fFontSize), new System.Drawing.SolidBrush(Color.Black), rectangleF3, formatHor);
+                DrawLabel(backBufferGraphics, Unit, fFontSize, rectangleF3, formatHor);
             }
         }
         /// <summary>
@@ -507,12 +510,22 @@ namespace GARNOMEX
                 }
                 else if (Unit == "ms")
                 {
+                    Unit = "s";
                     m_ndividedby *= 1000;
                 }
                 else
                 {
                     break;
                 }
+            }
+        }
+
+        private static void DrawLabel(Graphics g, string text, float fontSize, RectangleF rect, System.Drawing.StringFormat format)
+        {
+            using (Font font = new Font("微软雅黑", fontSize))
+            using (SolidBrush brush = new SolidBrush(Color.Black))
+            {
+                g.DrawString(text, font, brush, rect, format);
             }
         }
 
@@ -534,6 +547,7 @@ namespace GARNOMEX
                     System.Drawing.PointF tf2 = new System.Drawing.PointF(RectAxis.X + (float)(_LFpixelRadioX * num14), (float)(RectAxis.Y + ((_FmaxY - FAYData[num10]) * _LFpixelRadioY)));
                     Pen DrawSub = new Pen(Color.Red);
                     backBufferGraphics.DrawLine(DrawSub, point, tf2);
+                    DrawSub.Dispose();
                     num14 += decimateFactor;
                 }
 
