@@ -17,8 +17,8 @@ namespace GARNOMEX
     public partial class ExponentDialog : Window
     {
         /// <summary>
-        /// Only Cancel sets this to true, so closing the window from its title bar reads as not
-        /// cancelled.
+        /// Within the dialog only Cancel sets this to true, so closing the window from its title
+        /// bar reads as not cancelled.
         /// </summary>
         private bool _bisCancel;
 
@@ -35,7 +35,7 @@ namespace GARNOMEX
             }
             set
             {
-                _bisCancel = false;
+                _bisCancel = value;
             }
         }
 
