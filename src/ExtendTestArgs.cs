@@ -110,7 +110,7 @@ namespace GARNOMEX
                 if (m_I32SecondPileDiameter != value)
                 {
                     m_I32SecondPileDiameter = value;
-                    this.OnPropertyChanged("I32PileDiameter");
+                    this.OnPropertyChanged("I32PileDiameterDiameter");
                 }
             }
 
