@@ -116,14 +116,12 @@ namespace GARNOMEX
             if (ob.Name == Name && ob.DispayName == DispayName && ob.Icon == Icon &&
                 ob.AnalysizeFlag == AnalysizeFlag && ob.Children.Count == Children.Count)
             {
+                flag = true;
                 for (int i = 0; i < ob.Children.Count; i++)
                 {
-                    if (ob.Children[i] == Children[i])
+                    if (ob.Children[i] != Children[i])
                     {
-                        if (i == ob.Children.Count - 1)
-                        {
-                            flag = true;
-                        }
+                        flag = false;
 
                     }
 
@@ -135,7 +133,7 @@ namespace GARNOMEX
 
         ~FileTreeNode()
         {
-            if (Children.Count > 0)
+            if (Children != null && Children.Count > 0)
             {
                 Children.Clear();
             }
