@@ -102,6 +102,7 @@ namespace GARNOMEX
 
             if (!CheckDataLegal())
             {
+                IsOkOrNot = false;
                 return;
             }
 
@@ -212,6 +213,7 @@ namespace GARNOMEX
             {
                 MessageBox.Show(this, "固定时间差时,桩长和波速只能固定一个", "提示", MessageBoxButton.OK, MessageBoxImage.Asterisk);
                 chk_WaveSpeed.IsChecked = false;
+                e.Handled = true;
             }
         }
 
@@ -224,6 +226,7 @@ namespace GARNOMEX
             {
                 MessageBox.Show(this, "固定时间差时,桩长和波速只能固定一个", "提示", MessageBoxButton.OK, MessageBoxImage.Asterisk);
                 chk_PileLength.IsChecked = false;
+                e.Handled = true;
             }
         }
 
@@ -236,6 +239,7 @@ namespace GARNOMEX
             {
                 MessageBox.Show(this, "固定时间差时,桩长和波速只能固定一个", "提示", MessageBoxButton.OK, MessageBoxImage.Asterisk);
                 rdo_FixTime.IsChecked = false;
+                e.Handled = true;
             }
         }
 
