@@ -34,7 +34,14 @@ namespace GARNOMEX
 
         private void Ok_Click(object sender, RoutedEventArgs e)
         {
-            _I32PileDiameter = Convert.ToInt32(txt_PileDiameter.Text);
+            int i32Diameter;
+            if (!int.TryParse(txt_PileDiameter.Text, out i32Diameter))
+            {
+                MessageBox.Show(this, "输入\"桩径\"数据错误，请输入整数", null, MessageBoxButton.OK, MessageBoxImage.Hand);
+                txt_PileDiameter.Focus();
+                return;
+            }
+            _I32PileDiameter = i32Diameter;
             
             IsUnity = (bool)cbk_Unify.IsChecked;
             DialogResult = true;
