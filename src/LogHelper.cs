@@ -66,16 +66,22 @@ namespace GARNOMEX
 
                     break;
                 case LogType.Debug:
-                    if (logInfo.IsDebugEnabled)
+                    if (logDebug.IsDebugEnabled)
                     {
                         logDebug.Debug(info);
                     }
 
                     break;
                 case LogType.Warning:
-                    if (logInfo.IsInfoEnabled)
+                    if (logWarning.IsWarnEnabled)
                     {
                         logWarning.Warn(info);
+                    }
+                    break;
+                case LogType.Error:
+                    if (logError.IsErrorEnabled)
+                    {
+                        logError.Error(info);
                     }
                     break;
                 default:
@@ -126,7 +132,7 @@ namespace GARNOMEX
                 //遍历文件夹
 
 
-                if (File.GetAttributes(fileDirect) == FileAttributes.Directory)
+                if ((File.GetAttributes(fileDirect) & FileAttributes.Directory) == FileAttributes.Directory)
                 {
                     foreach (var file in files)
                     {
