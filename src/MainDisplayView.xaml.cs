@@ -238,10 +238,13 @@ namespace GARNOMEX
         private void Compress()
         {
             // Int32DisplayPointCount is the index passed to GetPointCount. Compress does nothing
-            // when it is 3 or more, and the flag then stays true.
+            // when it is 3 or more, and the flag is then cleared.
             Int32 iSelectWave = App.PRTWaveParaMsg.Int32DisplayPointCount;
             if (iSelectWave >= 3)
+            {
+                IsCompress = false;
                 return;
+            }
             Int32 i0wave = 0;
             double dProportion = App.PRTWaveParaMsg.GetPointCount(i0wave) / App.PRTWaveParaMsg.GetPointCount(iSelectWave);
             // Only the chart at Int32CurrentSelectWave is resized. Its index goes through the same
@@ -258,10 +261,13 @@ namespace GARNOMEX
         private void Extend()
         {
             // This guard mirrors the one in Compress: nothing happens when the index is 0 or
-            // below, and IsExtend then stays true.
+            // below, and IsExtend is then cleared.
             Int32 iSelectWave = App.PRTWaveParaMsg.Int32DisplayPointCount;
             if (iSelectWave <= 0)
+            {
+                IsExtend = false;
                 return;
+            }
             Int32 i0wave = 0;
             double dProportion = App.PRTWaveParaMsg.GetPointCount(i0wave) / App.PRTWaveParaMsg.GetPointCount(iSelectWave);
             // As in Compress, only the currently selected chart is resized.
