@@ -210,7 +210,7 @@ namespace GARNOMEX
                 thread.Join();
                 oMysWords.ClearValue();
                 CustomWait.Stop();
-                UpdateStatusInfo(exportStatistic, 0);
+                UpdateStatusInfo(this.FindResource("RSM_ExportSuccess") as string, 0);
             }
         }
 
