@@ -765,11 +765,16 @@ namespace GARNOMEX
                         // 打印过程中，发生错误
                         UpdateStatusInfo((this.FindResource("IXREMEX_SingleFailElapsedTime") as string) + (DateTime.Now - nTime).TotalMilliseconds.ToString("f0") + "ms");
                         string strFail = this.FindResource("IXREMEX_SingleFail") as string;
+                        exportFile = "";
                         MessageBox.Show(this, strFail, null, MessageBoxButton.OK, MessageBoxImage.Error);
                     }
                 }
             }
             CustomWait.Stop();
+            if (string.IsNullOrEmpty(exportFile))
+            {
+                return;
+            }
 
             string device = App.PRTWaveParaMsg.CProjectMessagePara.MachineID;
             string pile = App.PRTWaveParaMsg.CProjectMessagePara.StrPileID;
