@@ -539,6 +539,7 @@ namespace GARNOMEX
                 PngBitmapEncoder encoder = new PngBitmapEncoder();
                 encoder.Frames.Add(BitmapFrame.Create(wbm));
                 encoder.Save(stream);
+                stream.Position = 0;
                 image.BeginInit();
                 image.CacheOption = BitmapCacheOption.OnLoad;
                 image.StreamSource = stream;
@@ -843,6 +844,8 @@ namespace GARNOMEX
                 //关闭当前波形定位
                 App.PRTWaveParaMsg.IsWaveRotationZero = true;
                 App.PRTWaveParaMsg.BIsWaveRotation = false;
+                Rotation.IsChecked = true;
+                Location.IsChecked = false;
                 BT_WaveformLocation.IsChecked = false;
                 WaveformRotationUp.IsEnabled = false;
                 WaveformRotationDown.IsEnabled = false;
