@@ -345,7 +345,10 @@ namespace GARNOMEX
                 {
                     UpdateStatusInfo(this.FindResource("RSM_OpenProjectFileFail") as string);
                 }
-                App.FileProject.OpenFile = strOpenFileName;
+                if (bIsOpenFile)
+                {
+                    App.FileProject.OpenFile = strOpenFileName;
+                }
                 App.FileProject.GetPath();
                 myMainView.paraBar.InitialTreeNode(App.FileProject.FileDocumentPath, App.FileProject.FilePath, App.FileProject.IsFileAnalyse);
                 if (App.AppFile.IsOpen)
@@ -722,19 +725,28 @@ namespace GARNOMEX
             strCurrentMenuInfo = Application.Current.FindResource("RSM_ExportCurrentCurveFile") as string;
 
             CustomWait.Start();
-            CMyWord cExportForExcel = new CMyWord();
-            DateTime dtStart = DateTime.Now;
-            if (cExportForExcel.DoExportReport(strCurrentMenuInfo))
+            try
             {
-                cExportForExcel.SetValue(App.PRTPrintSetInfo, App.PRTWaveParaMsg);
-                cExportForExcel.GengrateCurrentStateReport();
-                CustomWait.Stop();
-                UpdateStatusInfo(this.FindResource("RSM_CurrentCurveGeneratedSuccess") as string + "，" + this.FindResource("RSM_ElapsedTime") + (DateTime.Now - dtStart).TotalMilliseconds.ToString("f0") + "ms");
+                CMyWord cExportForExcel = new CMyWord();
+                DateTime dtStart = DateTime.Now;
+                if (cExportForExcel.DoExportReport(strCurrentMenuInfo))
+                {
+                    cExportForExcel.SetValue(App.PRTPrintSetInfo, App.PRTWaveParaMsg);
+                    cExportForExcel.GengrateCurrentStateReport();
+                    CustomWait.Stop();
+                    UpdateStatusInfo(this.FindResource("RSM_CurrentCurveGeneratedSuccess") as string + "，" + this.FindResource("RSM_ElapsedTime") + (DateTime.Now - dtStart).TotalMilliseconds.ToString("f0") + "ms");
+                }
+                else
+                {
+                    CustomWait.Stop();
+                    UpdateStatusInfo(this.FindResource("RSM_CurrentCurveGeneratedFail") as string + "，" + this.FindResource("RSM_ElapsedTime") + (DateTime.Now - dtStart).TotalMilliseconds.ToString("f0") + "ms");
+                    string msg = this.FindResource("RSM_CurrentCurveGeneratedFail") as string + "!";
+                    MessageBox.Show(this, msg, null, MessageBoxButton.OK, MessageBoxImage.Error);
+                }
             }
-            else
+            catch (Exception)
             {
                 CustomWait.Stop();
-                UpdateStatusInfo(this.FindResource("RSM_CurrentCurveGeneratedFail") as string + "，" + this.FindResource("RSM_ElapsedTime") + (DateTime.Now - dtStart).TotalMilliseconds.ToString("f0") + "ms");
                 string msg = this.FindResource("RSM_CurrentCurveGeneratedFail") as string + "!";
                 MessageBox.Show(this, msg, null, MessageBoxButton.OK, MessageBoxImage.Error);
             }
