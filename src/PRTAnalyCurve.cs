@@ -820,7 +820,7 @@ namespace GARNOMEX
                     }
                     if (_Int32SampleNumber != 0)
                     {
-                        _LFpixelRadioX = ((double)RectAxis.Width) / ((float)_Int32SampleNumber) / m_nPhaseRefineIndex;
+                        _LFpixelRadioX = ((double)RectAxis.Width) / ((float)_Int32SampleNumber / m_nPhaseRefineIndex);
                     }
                     else
                     {
@@ -1242,6 +1242,7 @@ namespace GARNOMEX
                 }
                 else if (Unit == "ms")
                 {
+                    Unit = "s";
                     m_ndividedby *= 1000;
                 }
                 else
@@ -1413,7 +1414,7 @@ namespace GARNOMEX
             string strUnit = string.Empty;
             if (_SpectrumMaxX >= 1000000)
             {
-                strUnit = "Mz";
+                strUnit = "MHz";
                 fenmu = 1000000f;
             }
             else if (_SpectrumMaxX >= 1000)
@@ -1484,7 +1485,7 @@ namespace GARNOMEX
                 }
                 sacle_width = RectAxis.Width / (_SpectrumMaxX / num1 / fenmu);
             }
-            while (sacle_width < 100f || sacle_width > 200f)
+            while (RectAxis.Width > 0 && (sacle_width < 100f || sacle_width > 200f))
             {
                 if (sacle_width < 100f)
                 {
@@ -1601,6 +1602,10 @@ namespace GARNOMEX
         /// <param name="index"></param>
         private void CalSpectrumData(int index)
         {
+            if (FAYData == null)
+            {
+                return;
+            }
             if (index < 0)
             {
                 index = 0;
@@ -1981,7 +1986,8 @@ namespace GARNOMEX
             {
                 using (Graphics g1 = Graphics.FromImage(backBufferBmp))
                 {
-                    Graphics backBufferGraphics = Graphics.FromImage(new System.Drawing.Imaging.Metafile(strPath, g1.GetHdc()));//矢量图
+                    System.Drawing.Imaging.Metafile metafile = new System.Drawing.Imaging.Metafile(strPath, g1.GetHdc());
+                    Graphics backBufferGraphics = Graphics.FromImage(metafile);//矢量图
                     System.Drawing.Pen pen1 =  new System.Drawing.Pen(System.Drawing.Color.Black);
                     pen1.Width = 1f;
                     System.Drawing.Rectangle RectCoordinateAxis = new System.Drawing.Rectangle(Int32LeftMargin, Int32UpMargin, width1 - 3 - Int32RightMargin - Int32LeftMargin, height1 - 3 - Int32UpMargin - Int32BottomMargin);
@@ -2006,6 +2012,7 @@ namespace GARNOMEX
                     backBufferGraphics.Save();
                     backBufferGraphics.Flush();
                     backBufferGraphics.Dispose();
+                    metafile.Dispose();
                 }
                    
             }
