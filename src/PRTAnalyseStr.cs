@@ -132,7 +132,12 @@ namespace GARNOMEX
                     format.Alignment = StringAlignment.Near;
                     RectangleF recF = new RectangleF((float)DFContentOffset, 1, width - 3, height - 3);
 
-                    g.DrawString(AnalyseStr, new Font("宋体", 11), new SolidBrush(WColor.Black), recF, format);
+                    using (Font font = new Font("宋体", 11))
+                    {
+                        g.DrawString(AnalyseStr, font, brush, recF, format);
+                    }
+                    p.Dispose();
+                    format.Dispose();
 
 
                     g.Flush();
@@ -141,6 +146,8 @@ namespace GARNOMEX
             }
             _waveMsgBitmap.AddDirtyRect(new global::System.Windows.Int32Rect(0, 0, width, height));
             _waveMsgBitmap.Unlock();
+            bluePen.Dispose();
+            brush.Dispose();
         }
 
         private void RefreshStaff()
