@@ -328,7 +328,7 @@ namespace GARNOMEX
                 return CurIndex;
             }
 
-            if (GetXByCurIndex(CurIndex) != (int)_DFMouseMoveX)
+            if (FAYData != null && GetXByCurIndex(CurIndex) != (int)_DFMouseMoveX)
             {
                 if (_LFpixelRadioX > 1)
                 {
@@ -1240,11 +1240,13 @@ namespace GARNOMEX
                         {
                             SolidBrush softbrush = new SolidBrush(System.Drawing.Color.FromArgb(245, 245, 249));
                             backBufferGraphics.FillRectangle(softbrush, RectBackGound);
+                            softbrush.Dispose();
                         }
                         else if (_Int32curveIndex % 2 == 0 && this.INT32CurveIndex != 0 && mainWindow.myMainView.curveStaff.EDisplayView == DisplayView.Main)
                         {
                             SolidBrush softbrush = new SolidBrush(System.Drawing.Color.FromArgb(220, 238, 255));
                             backBufferGraphics.FillRectangle(softbrush, RectBackGound);
+                            softbrush.Dispose();
                         }
                     }
                     else
@@ -1252,6 +1254,7 @@ namespace GARNOMEX
                         System.Drawing.Rectangle RectWaterMark = new System.Drawing.Rectangle(_Int32LeftMargin, 0, width - _Int32LeftMargin, height - 3 - _Int32BottomMargin);
                         SolidBrush softbrush = new SolidBrush(System.Drawing.Color.FromArgb(220, 238, 255));
                         backBufferGraphics.FillRectangle(softbrush, RectWaterMark);
+                        softbrush.Dispose();
                     }
                     DrawBiaoShi(backBufferGraphics, pen);
                     CalculateRadio(RectAxis);
@@ -1304,6 +1307,8 @@ namespace GARNOMEX
                             backBufferGraphics.DrawLine(pen, new System.Drawing.Point(iX, RectAxis.Y), new System.Drawing.Point(iX, RectAxis.Y + RectAxis.Height));
                         }
                     }
+                    cursorPen.Dispose();
+                    pen.Dispose();
                     backBufferGraphics.Flush();
                     backBufferGraphics.Dispose();
                 }
@@ -1340,6 +1345,7 @@ namespace GARNOMEX
                 centralpen.DashOffset = 8;
             }
             backBufferGraphics.DrawLine(centralpen, new PointF(RectAxis.X, RectAxis.Y + RectAxis.Height / 2), new PointF(RectAxis.X + RectAxis.Width, RectAxis.Y + RectAxis.Height / 2));
+            centralpen.Dispose();
 
 
             //绘制Y轴箭头
@@ -1424,6 +1430,8 @@ namespace GARNOMEX
                 System.Drawing.Font fontAY = new Font("微软雅黑", m_fontSize);
                 System.Drawing.SolidBrush brushAY = new System.Drawing.SolidBrush(System.Drawing.Color.Black);
                 backBufferGraphics.DrawString(text, fontAY, brushAY, RectFString, sf);
+                fontAY.Dispose();
+                brushAY.Dispose();
             }
 
             //绘制X轴 
@@ -1524,7 +1532,7 @@ namespace GARNOMEX
                         }
                         if (distancePix > 200)
                         {
-                            if (DistancePrecision == 1)
+                            if (DistancePrecision <= 1)
                             {
                                 DistancePrecision = DistancePrecision / 2f;
                             }
@@ -1628,6 +1636,8 @@ namespace GARNOMEX
                 float fValue = (float)(_Int32SampleNumber - _Int32FWavePremier) / _Int32SampleNumber * _FmaxX;
                 if (fValue < 0)
                 {
+                    font.Dispose();
+                    brush.Dispose();
                     return;
                 }
                 int loopCount = 1;
@@ -1780,6 +1790,8 @@ namespace GARNOMEX
             string plus5str = string.Format("+5", _Int32Exponent.ToString());
             System.Drawing.RectangleF Rect_plus5 = new System.Drawing.RectangleF(0.875f * RectAxis.Width + RectAxis.X, RectAxis.Y + RectAxis.Height - 20, 40, 20);
             backBufferGraphics.DrawString(plus5str, font, brush, Rect_plus5, sfAY_plus);
+            font.Dispose();
+            brush.Dispose();
         }
         private void ComputeUnit()
         {
@@ -1829,11 +1841,17 @@ namespace GARNOMEX
             System.Drawing.Rectangle BiaoShiRectangle = new System.Drawing.Rectangle(5, 7, 27, 20);
             if (BisSelect)
             {
-                backBufferGraphics.FillRectangle(new System.Drawing.SolidBrush(System.Drawing.Color.FromArgb(71, 163, 248)), BiaoShiRectangle);
+                using (System.Drawing.SolidBrush selBrush = new System.Drawing.SolidBrush(System.Drawing.Color.FromArgb(71, 163, 248)))
+                {
+                    backBufferGraphics.FillRectangle(selBrush, BiaoShiRectangle);
+                }
             }
             else
             {
-                backBufferGraphics.FillRectangle(new System.Drawing.SolidBrush(System.Drawing.Color.FromArgb(221, 221, 228)), BiaoShiRectangle);
+                using (System.Drawing.SolidBrush unselBrush = new System.Drawing.SolidBrush(System.Drawing.Color.FromArgb(221, 221, 228)))
+                {
+                    backBufferGraphics.FillRectangle(unselBrush, BiaoShiRectangle);
+                }
             }
             backBufferGraphics.DrawRectangle(pen, BiaoShiRectangle);
 
@@ -1854,7 +1872,11 @@ namespace GARNOMEX
             sf1.LineAlignment = System.Drawing.StringAlignment.Center;
             sf1.Alignment = System.Drawing.StringAlignment.Center;
             float fontSize = ShareElement.GetSuitableFontSize(backBufferGraphics, "Source Han Sans CN", fstring, BiaoShiRectangle, FFONTSIZE, 1);
-            backBufferGraphics.DrawString(fstring, new System.Drawing.Font("Source Han Sans CN", fontSize), new System.Drawing.SolidBrush(System.Drawing.Color.FromArgb(255, 255, 255)), BiaoShiRectangle, sf1);
+            using (System.Drawing.Font biaoShiFont = new System.Drawing.Font("Source Han Sans CN", fontSize))
+            using (System.Drawing.SolidBrush textBrush = new System.Drawing.SolidBrush(System.Drawing.Color.FromArgb(255, 255, 255)))
+            {
+                backBufferGraphics.DrawString(fstring, biaoShiFont, textBrush, BiaoShiRectangle, sf1);
+            }
         }
         /// <summary>
         /// 绘制波形及填充区域
@@ -1891,7 +1913,7 @@ namespace GARNOMEX
                             {
                                 x1 = RectAxis.X + GetXByCurIndex(_DefectEndPosition);
                             }
-                            x2 = Math.Abs(GetXByCurIndex(_DefectEndPosition - _DefectStartPosition));
+                            x2 = Math.Abs(GetXByCurIndex(_DefectEndPosition) - GetXByCurIndex(_DefectStartPosition));
                             System.Drawing.RectangleF DefectRect = new System.Drawing.RectangleF(x1, RectAxis.Y,
                                 x2, RectAxis.Height);
                             SolidBrush softbrush = new SolidBrush(System.Drawing.Color.LightBlue);
