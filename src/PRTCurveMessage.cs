@@ -271,19 +271,19 @@ namespace GARNOMEX
                     {
                         if (_Int32CurrentIndex == 0)
                         {
-                            SolidBrush coordinateBrush = new SolidBrush(System.Drawing.Color.FromArgb(245, 245, 249));
+                            using (SolidBrush coordinateBrush = new SolidBrush(System.Drawing.Color.FromArgb(245, 245, 249)))
                             backBufferGraphics.FillRectangle(coordinateBrush, rectDisplay);
                         }
                         else if (_Int32CurrentIndex % 2 == 0)
                         {
-                            SolidBrush coordinateBrush = new SolidBrush(System.Drawing.Color.FromArgb(220, 238, 255));
+                            using (SolidBrush coordinateBrush = new SolidBrush(System.Drawing.Color.FromArgb(220, 238, 255)))
                             backBufferGraphics.FillRectangle(coordinateBrush, rectDisplay);
                         }
                     }
                     else
                     {
                         Rectangle rectDisplay2 = new Rectangle(-1, 0, iWidth, iHeight - _Int32BottomMargin - 3);
-                        SolidBrush coordinateBrush = new SolidBrush(System.Drawing.Color.FromArgb(220, 238, 255));
+                        using (SolidBrush coordinateBrush = new SolidBrush(System.Drawing.Color.FromArgb(220, 238, 255)))
                         backBufferGraphics.FillRectangle(coordinateBrush, rectDisplay2);
                     }
 
@@ -304,6 +304,7 @@ namespace GARNOMEX
                         DrawTimePrequencyRuler(backBufferGraphics, pen, rect);
                     }
 
+                    pen.Dispose();
                     backBufferGraphics.Flush();
                     backBufferGraphics.Dispose();
                 }
@@ -336,6 +337,7 @@ namespace GARNOMEX
                 }
             }
             backBufferGraphics.DrawImage(bit, rectangle.X, rectangle.Y, rectangle.Width / 3, rectangle.Height);
+            bit.Dispose();
             for (int i = 0; i < rectangle.Height; i++)
             {
                 Rectangle instanceRectangle = new Rectangle(rectangle.X + rectangle.Width / 3 + 2, rectangle.Y + i - 10, 40, 20);
@@ -469,7 +471,9 @@ namespace GARNOMEX
                         instance = "L:" + ShareElement.ToString(_FL,App.PRTSystemSetData.PileLengthDecimal);
                         break;
                 }
-                backBufferGraphics.DrawString(instance, new System.Drawing.Font(SFONTFAMILY, m_fontSize), new SolidBrush(System.Drawing.Color.FromArgb(71, 163, 248)), tRectF, stringFormat);
+                using (System.Drawing.Font font = new System.Drawing.Font(SFONTFAMILY, m_fontSize))
+                using (SolidBrush brush = new SolidBrush(System.Drawing.Color.FromArgb(71, 163, 248)))
+                    backBufferGraphics.DrawString(instance, font, brush, tRectF, stringFormat);
             }
         }
         /// <summary>
@@ -520,7 +524,9 @@ namespace GARNOMEX
                         instance = "dLen: " + ShareElement.ToString(m_fDLen, App.PRTSystemSetData.PileLengthDecimal) + "m";
                         break;
                 }
-                backBufferGraphics.DrawString(instance, new Font(SFONTFAMILY, fSize), new SolidBrush(System.Drawing.Color.FromArgb(71, 163, 248)), tRectF, stringFormat);
+                using (Font font = new Font(SFONTFAMILY, fSize))
+                using (SolidBrush brush = new SolidBrush(System.Drawing.Color.FromArgb(71, 163, 248)))
+                    backBufferGraphics.DrawString(instance, font, brush, tRectF, stringFormat);
             }
         }
 
