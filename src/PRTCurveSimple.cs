@@ -310,7 +310,7 @@ namespace GARNOMEX
             }
             else
             {
-                if (GetXByCurIndex(CurIndex) != (int)_DFMouseMoveX)
+                if (FAYData != null && GetXByCurIndex(CurIndex) != (int)_DFMouseMoveX)
                 {
                     if (_LFpixelRadioX > 1)
                     {
@@ -966,7 +966,7 @@ namespace GARNOMEX
                  }
              }
 
-            _ExportBitmap.AddDirtyRect(new Int32Rect(0, 0, Width, Height));
+            _ExportBitmap.AddDirtyRect(new Int32Rect(0, 0, Width, Height + (int)model.DactualHeight));
             _ExportBitmap.Unlock();
             return true;
         }
@@ -1158,6 +1158,8 @@ namespace GARNOMEX
                     bitmapGraphics.Save();
                     bitmapGraphics.Flush();
                     bitmapGraphics.Dispose();
+                    metafile.Dispose();
+                    backBufferGraphics.ReleaseHdc();
                 }
             }
             return true;
@@ -1357,6 +1359,10 @@ namespace GARNOMEX
                         DrawFirstwExpoGAnBPositon(backBufferGraphics, pen, RectAxis);//画桩底反射波线
                     }
 
+                    pen.Dispose();
+                    br.Dispose();
+                    YPen.Dispose();
+                    XBrush.Dispose();
                     backBufferGraphics.Flush();
                     backBufferGraphics.Dispose();
 
@@ -1523,6 +1529,7 @@ namespace GARNOMEX
                         if (_FmaxY < App.PRTWaveParaMsg.FAxisMax)
                         {
                             _FmaxY = App.PRTWaveParaMsg.FAxisMax;
+                            _LFpixelRadioY = (double)RectAxis.Height / _FmaxY / 2; //Y轴比例
                         }
                     }
 
@@ -1717,7 +1724,7 @@ namespace GARNOMEX
                             }
                             if (xiu > 200)
                             {
-                                if (xu == 1)
+                                if (xu <= 1)
                                 {
                                     xu = xu / 2;
                                 }
@@ -2013,6 +2020,8 @@ namespace GARNOMEX
                 backBufferGraphics.DrawString(Unit, new System.Drawing.Font(m_sFontFamily, fontSize), new System.Drawing.SolidBrush(color), rk, fr2);
             }
             zpen.Dispose();
+            xpen.Dispose();
+            ypen.Dispose();
         }
 
         /// <summary>
@@ -2035,6 +2044,7 @@ namespace GARNOMEX
                 }
                 else if (Unit == "ms")
                 {
+                    Unit = "s";
                     m_ndividedby = m_ndividedby * 1000;
                 }
                 else
@@ -2100,7 +2110,7 @@ namespace GARNOMEX
                                 RectAxis.Y + (_FmaxY - FAYData[0] * m_UnitMulriple) * _LFpixelRadioY);
                     PathFigure pf = new PathFigure();
                     pf.StartPoint = pt0;
-                    for (int i = itS + 1; i < _Int32SampleNumber ; i = i + itS)
+                    for (int i = itS; i < _Int32SampleNumber ; i = i + itS)
                     {
                         int pt0Index = i - itS;
                         int pt1Index = i;
@@ -2316,7 +2326,7 @@ namespace GARNOMEX
                                 {
                                     if (tmpA != -1)
                                     {
-                                        if (points[i].Y - (RectAxis.Y + RectAxis.Height / 2) < 0.000001)
+                                        if (Math.Abs(points[i].Y - (RectAxis.Y + RectAxis.Height / 2)) < 0.000001)
                                         {
                                             tmpB = i;
                                         }
