@@ -463,6 +463,7 @@ namespace GARNOMEX
                         SolidBrush solidBrush;
                         solidBrush = new SolidBrush((System.Drawing.Color)m_backgroundColor);
                         backBufferGraphics.FillRectangle(solidBrush, displayRextangle);
+                        solidBrush.Dispose();
 
                         #region 画桩身//画桩身及缩放比例
                         // Must run before any drawing, because it sets the pixel scale and the
@@ -576,6 +577,7 @@ namespace GARNOMEX
                         SolidBrush solidBrush;
                         solidBrush = new SolidBrush((System.Drawing.Color)m_backgroundColor);
                         backBufferGraphics.FillRectangle(solidBrush, displayRextangle);
+                        solidBrush.Dispose();
 
                         #region 画桩身
                         CalAllPosition();
@@ -747,9 +749,14 @@ namespace GARNOMEX
                         stringFormat2 = new StringFormat(StringFormatFlags.NoWrap);
                         stringFormat2.LineAlignment = StringAlignment.Near;
                         stringFormat2.Alignment = StringAlignment.Near;
-                        backBufferGraphics.DrawString(str_PileHead,
-                          new Font(this.m_sFontFamily, fFontSizeAuto2),
-                          new SolidBrush(System.Drawing.Color.Black), displayPiletHead, stringFormat2);
+                        using (Font font2 = new Font(this.m_sFontFamily, fFontSizeAuto2))
+                        using (SolidBrush brush2 = new SolidBrush(System.Drawing.Color.Black))
+                        {
+                            backBufferGraphics.DrawString(str_PileHead,
+                              font2,
+                              brush2, displayPiletHead, stringFormat2);
+                        }
+                        stringFormat2.Dispose();
                     }
                     else
                     {
@@ -792,9 +799,14 @@ namespace GARNOMEX
                 stringFormat.LineAlignment = StringAlignment.Center;
                 stringFormat.Alignment = StringAlignment.Near;
 
-                backBufferGraphics.DrawString(displayPointCount,
-                                              new Font(this.m_sFontFamily, fFontSizeAuto),
-                                              new SolidBrush(System.Drawing.Color.Black), rect2, stringFormat);
+                using (Font font = new Font(this.m_sFontFamily, fFontSizeAuto))
+                using (SolidBrush brush = new SolidBrush(System.Drawing.Color.Black))
+                {
+                    backBufferGraphics.DrawString(displayPointCount,
+                                                  font,
+                                                  brush, rect2, stringFormat);
+                }
+                stringFormat.Dispose();
                 #endregion
             }
             drawPen.Dispose();
@@ -937,6 +949,9 @@ namespace GARNOMEX
 
             backBufferGraphics.FillRectangle(solidBrush, rectTop2);
             backBufferGraphics.FillRectangle(solidBrush, rectBottom2);
+            drawPen.Dispose();
+            erasePen.Dispose();
+            solidBrush.Dispose();
         }
         /// <summary>
         /// Export necking clears a band over the outline across the full body height, then draws an
@@ -1010,6 +1025,9 @@ namespace GARNOMEX
             backBufferGraphics.DrawLine(drawPen, ptTmp5, ptTmp6);
             backBufferGraphics.DrawLine(drawPen, ptTmp6, ptTmp8);
             backBufferGraphics.DrawLine(drawPen, ptTmp7, ptTmp8);
+            drawPen.Dispose();
+            erasePen.Dispose();
+            solidBrush.Dispose();
         }
 
         private void DrawDefectContiminated(System.Drawing.Graphics backBufferGraphics, int iDefectTmp, int index, int topOffset = 0)
@@ -1047,6 +1065,7 @@ namespace GARNOMEX
 
             backBufferGraphics.DrawLine(drawPen, new Point(iDefectTmp + 3, iY + topOffset),
                 new Point(iDefectTmp + 3, (int)((this._DactualHeight - 4) * (2.0 / 3)) + (int)((this._DactualHeight - 4) * (1.0 / 5)) + topOffset));
+            drawPen.Dispose();
         }
 
         /// <summary>
@@ -1094,6 +1113,9 @@ namespace GARNOMEX
 
             backBufferGraphics.FillRectangle(solidBrush, rectTop);
             backBufferGraphics.FillRectangle(solidBrush, rectBottom);
+            drawPen.Dispose();
+            erasePen.Dispose();
+            solidBrush.Dispose();
         }
         /// <summary>
         /// Clears a band reaching the outline thickness plus 1 pixel beyond the body, then redraws
@@ -1152,6 +1174,9 @@ namespace GARNOMEX
 
             backBufferGraphics.DrawLine(drawPen, ptTmp1, ptTmp3);
             backBufferGraphics.DrawLine(drawPen, ptTmp2, ptTmp4);
+            drawPen.Dispose();
+            erasePen.Dispose();
+            solidBrush.Dispose();
         }
 
         /// <summary>
@@ -1186,6 +1211,7 @@ namespace GARNOMEX
                 drawPen.Width = (float)(this.m_Int32DefectLineThickness + 1);
             }
             backBufferGraphics.DrawLine(drawPen, new Point(iDefectTmp, iY + topOffset), new Point(iDefectTmp, (iY + iheight + topOffset)));
+            drawPen.Dispose();
 
         }
         /// <summary>
@@ -1245,6 +1271,9 @@ namespace GARNOMEX
 
             backBufferGraphics.FillRectangle(solidBrush, rectTop2);
             backBufferGraphics.FillRectangle(solidBrush, rectBottom2);
+            drawPen.Dispose();
+            erasePen.Dispose();
+            solidBrush.Dispose();
         }
         /// <summary>
         /// Export bulging clears a band over the outline, then draws outward U shapes h/10 tall
@@ -1310,6 +1339,9 @@ namespace GARNOMEX
             backBufferGraphics.DrawLine(drawPen, ptTmp5, ptTmp6);
             backBufferGraphics.DrawLine(drawPen, ptTmp6, ptTmp8);
             backBufferGraphics.DrawLine(drawPen, ptTmp7, ptTmp8);
+            drawPen.Dispose();
+            erasePen.Dispose();
+            solidBrush.Dispose();
         }
         #endregion
         #region 赋值
@@ -1458,7 +1490,7 @@ namespace GARNOMEX
 
         /// <summary>
         /// Prepares the parameters' selected wave for export by copying head, toe, toe shape,
-        /// defect points and severities, and the sample count; amplification, L/D and the display
+        /// defect points, severities and types, and the sample count; amplification, L/D and the display
         /// point count keep their previous values.
         /// </summary>
         public void SetExportValue(PRTWavePara pRTWavePara)
@@ -1473,6 +1505,7 @@ namespace GARNOMEX
             {
                 STDefectDefine.Int32DefectPoint[i] = pRTWavePara.LSTDefectDefect[pRTWavePara.Int32CurrentSelectWave].Int32DefectPoint[i];
                 STDefectDefine.defectSeverity[i] = pRTWavePara.LSTDefectDefect[pRTWavePara.Int32CurrentSelectWave].defectSeverity[i];
+                STDefectDefine.defectType[i] = pRTWavePara.LSTDefectDefect[pRTWavePara.Int32CurrentSelectWave].defectType[i];
             }
             _WaveDataNumber = pRTWavePara.WaveDataNumber;
             _Int32CurrentSelectWave = pRTWavePara.Int32CurrentSelectWave;
