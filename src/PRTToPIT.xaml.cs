@@ -86,6 +86,7 @@ namespace GARNOMEX
 #region 保存文件
 
             m_vecFilePathNames.Clear();
+            m_UnVaildFileNameVect.Clear();
             foreach (var item in ListBoxItems)
             {
                 if (!item.IsChecked) continue;
@@ -304,7 +305,7 @@ namespace GARNOMEX
 
                             for (int m = 0; m < PRTWavetmp.CPRTTestArgs.I32SampleNumber; m++)  //从不同的测点获取数据
                             {
-                                if (PRTWave.LSTBIsChNum[m])
+                                if (m < PRTWavetmp.LSTBIsChNum.Count && PRTWavetmp.LSTBIsChNum[m])
                                 {
                                     tmpData = new float[1024];
                                     for (int j = 0; j < 1024; j++)
@@ -443,7 +444,7 @@ namespace GARNOMEX
                 k *= 10;
                 tmpValue2 = k * tmpmax;
                 tmpValue = (short)(k * tmpmax);
-                while (tmpValue == 0 && tmpValue2 < 0.999999)
+                while (tmpValue == 0 && tmpValue2 < 0.999999 && tmpmax > 0)
                 {
                     k *= 10;
                     tmpValue = (short)(k * tmpmax);
@@ -547,7 +548,7 @@ namespace GARNOMEX
                 {
                     if (tmp / 2d < System.Math.Abs(tmpDatForPara[i]) && tmp / 1.5 > System.Math.Abs(tmpDatForPara[i]))
                     {
-                        tmpDeta = System.Math.Abs(tmpDatForPara[i]) - System.Math.Abs(tmpDatForPara[i - 1]);
+                        tmpDeta = i > 0 ? System.Math.Abs(tmpDatForPara[i]) - System.Math.Abs(tmpDatForPara[i - 1]) : 0;
                         tmpPoint = i;
                         break;
                     }
@@ -776,9 +777,12 @@ namespace GARNOMEX
                         }
                         for (int w = 0; w < tmpPRTWaveSize; w++)  //从通道拆分后的文件里获取数据
                         {
-                            if (w < PRTWave.CPRTTestData.LFATestData.Count)
+                            for (int c = 0; c < vect_PRTWave[w].CPRTTestArgs.I32SampleNumber; c++)
                             {
-                                tmpData[j] += vect_PRTWave[w].CPRTTestData.LFATestData[w][j];
+                                if (c < vect_PRTWave[w].CPRTTestData.LFATestData.Count)
+                                {
+                                    tmpData[j] += vect_PRTWave[w].CPRTTestData.LFATestData[c][j];
+                                }
                             }
                         }
                     }
@@ -875,13 +879,13 @@ namespace GARNOMEX
                         {
                             for (int l = 0; l < vect_PRTWave[j].CPRTTestArgs.I32SampleNumber; l++)
                             {
-                                if (PRTWave.CPRTExtendTestArgs.ByteStackingFold[l] == 0)
+                                if (vect_PRTWave[j].CPRTExtendTestArgs.ByteStackingFold[l] == 0)
                                 {
                                     Param.TestIndex2 += 1;
                                 }
                                 else
                                 {
-                                    Param.TestIndex2 += PRTWave.CPRTExtendTestArgs.ByteStackingFold[l];
+                                    Param.TestIndex2 += vect_PRTWave[j].CPRTExtendTestArgs.ByteStackingFold[l];
                                 }
                             }
                         }
