@@ -29,6 +29,7 @@ namespace GARNOMEX
             _startPageNum = others._startPageNum;
             _pageNumType = others._pageNumType;
             _pageTotal = others._pageTotal;
+            _pageNumHeight = others._pageNumHeight;
             _isCheckHead = others._isCheckHead;
             _headHeight = others._headHeight;
             _headPosIndex = others._headPosIndex;
@@ -59,6 +60,7 @@ namespace GARNOMEX
             _startPageNum = others._startPageNum;
             _pageNumType = others._pageNumType;
             _pageTotal = others._pageTotal;
+            _pageNumHeight = others._pageNumHeight;
             _isCheckHead = others._isCheckHead;
             _headHeight = others._headHeight;
             _headPosIndex = others._headPosIndex;
