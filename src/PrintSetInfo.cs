@@ -2461,6 +2461,7 @@ namespace GARNOMEX
             m_BPIsShowTestTime = printSetInfo.m_BPIsShowTestTime;
             m_BPIsShowRemark = printSetInfo.m_BPIsShowRemark;
             m_BPIsShowConstructionMateria = printSetInfo.m_BPIsShowConstructionMateria;
+            m_BPIsConstructionDateOrStadium = printSetInfo.m_BPIsConstructionDateOrStadium;
             m_BPIsShowSimulatePile = printSetInfo.m_BPIsShowSimulatePile;
             m_BPIsShowSpectral = printSetInfo.m_BPIsShowSpectral;
             m_BPIsShowIntegrityAssessment = printSetInfo.m_BPIsShowIntegrityAssessment;
@@ -2579,6 +2580,7 @@ namespace GARNOMEX
             m_SIsShowMiShiDuStr = printSetInfo.m_SIsShowMiShiDuStr;
             m_SIsShowLength = printSetInfo.m_SIsShowLength;
             m_SIsShowMaoGuRank = printSetInfo.m_SIsShowMaoGuRank;
+            m_SIsShowMaoGuLength = printSetInfo.m_SIsShowMaoGuLength;
             Int32DegreeCompactionCal = printSetInfo.Int32DegreeCompactionCal;
         }
         #endregion
