@@ -378,7 +378,7 @@ namespace GARNOMEX
         private void CmpNodeV(float F, CNode NodeL, float Z, float x)
         {
             float V;
-            V = (Z * NodeL.V + NodeL.F - NodeL.R - F) / Z;
+            V = (Z * NodeL.V + NodeL.F - NodeL.R * x - F) / Z;
             BottomOne.V = V;
         }
         private void CmpNodeF(float V, float UpBl, float U, PBData Bottom)
@@ -608,7 +608,7 @@ namespace GARNOMEX
         {
             if (DefectNumber > 0)
             {
-                Int32DefectPoint[DefectMax - 1] = -1;
+                Int32DefectPoint[DefectNumber - 1] = -1;
                 DefectNumber--;
             }
         }
