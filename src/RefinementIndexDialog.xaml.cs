@@ -50,6 +50,13 @@ namespace GARNOMEX
                 TB.Text = App.PRTSystemSetData.Int32RefinementIndex.ToString();
                 return;
             }
+            catch (OverflowException)
+            {
+                String msg = "请输入1到50之间的数";
+                MessageBox.Show(win, msg, null, MessageBoxButton.OK, MessageBoxImage.Error);
+                TB.Text = App.PRTSystemSetData.Int32RefinementIndex.ToString();
+                return;
+            }
        }
 
         private void Cancel_Click(object sender, RoutedEventArgs e)
