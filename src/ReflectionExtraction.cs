@@ -45,8 +45,8 @@ namespace GARNOMEX
             }
             m_nGapIndex=5;
             ComputerMaxPoint();
-            m_ptx = null;
-            m_pty = null;
+            m_ptx = new List<double>();
+            m_pty = new List<double>();
             isCalOk = false;
         }
         ~ReflectionExtraction()
