@@ -189,7 +189,7 @@ namespace GARNOMEX
                 if (m_FDesignPileTopElevation != value)
                 {
                     m_FDesignPileTopElevation = value;
-                    this.OnPropertyChanged("DesignPileTopElevation");
+                    this.OnPropertyChanged("FDesignPileTopElevation");
                 }
             }
             get
@@ -205,7 +205,7 @@ namespace GARNOMEX
                 if (m_FDesignPileBottomElevation != value)
                 {
                     m_FDesignPileBottomElevation = value;
-                    this.OnPropertyChanged("DesignPileBottomElevation");
+                    this.OnPropertyChanged("FDesignPileBottomElevation");
                 }
             }
             get
@@ -221,7 +221,7 @@ namespace GARNOMEX
                 if (m_FMeasurePileTopElevation != value)
                 {
                     m_FMeasurePileTopElevation = value;
-                    this.OnPropertyChanged("MeasurePileTopElevation");
+                    this.OnPropertyChanged("FMeasurePileTopElevation");
                 }
             }
             get
