@@ -73,9 +73,9 @@ namespace GARNOMEX
         }
         private void UpdateSPStackPanel()
         {
-            // Single reports hide the statistics with Hidden, which keeps their space in the bar;
-            // project reports show them and collapse the three elevation columns. Any other report
-            // type leaves all of these as they were.
+            // Single reports hide the statistics with Hidden, which keeps their space in the bar,
+            // and show the three elevation columns; project reports show the statistics and
+            // collapse those columns. Any other report type leaves all of these as they were.
             if (App.PRTCurrentEReportType == EReportType.SingleReprot)
             {
                 lb_Number.Visibility = Visibility.Hidden; txt_Number.Visibility = Visibility.Hidden; 
@@ -84,6 +84,10 @@ namespace GARNOMEX
                 lb_AverageSpeed.Visibility = Visibility.Hidden; txt_AverageSpeed.Visibility = Visibility.Hidden;
                 lb_StandardDeviation.Visibility = Visibility.Hidden; txt_StandardDeviation.Visibility = Visibility.Hidden;
                 lb_CoefficientOfDispersion.Visibility = Visibility.Hidden; txt_CoefficientOfDispersion.Visibility = Visibility.Hidden;
+
+                ColumsDesignPileTopElevation.Visibility = Visibility.Visible;
+                ColumsDesignPileEndElevation.Visibility = Visibility.Visible;
+                ColumsMeasuredElevationOfPileTop.Visibility = Visibility.Visible;
                 return;
             }
             if (App.PRTCurrentEReportType == EReportType.ProjectReport)
@@ -393,7 +397,7 @@ namespace GARNOMEX
             // LDataNode from a SortedList keyed by Number, apply the same move to LPRTWavePara and
             // LPRTAppFile, then rebind. Every Number must be distinct, since SortedList.Add throws
             // on a duplicate key.
-            if (this.gDagaGrid.SelectedIndex != App.PRTExportDataMng.LDataNode.Count - 1)
+            if (this.gDagaGrid.SelectedIndex >= 0 && this.gDagaGrid.SelectedIndex != App.PRTExportDataMng.LDataNode.Count - 1)
             {
                 ReportDataNode[] dataNodes = App.PRTExportDataMng.LDataNode.ToArray();
                 int Int32Number = dataNodes[this.gDagaGrid.SelectedIndex].Number;
@@ -446,7 +450,7 @@ namespace GARNOMEX
         {
 
             // Nothing happens when the last row is selected.
-            if (this.gDagaGrid.SelectedIndex < App.PRTExportDataMng.LDataNode.Count - 1)
+            if (this.gDagaGrid.SelectedIndex >= 0 && this.gDagaGrid.SelectedIndex < App.PRTExportDataMng.LDataNode.Count - 1)
             {
                 ReportDataNode[] dataNodes = App.PRTExportDataMng.LDataNode.ToArray();
                 int Int32Number = dataNodes[this.gDagaGrid.SelectedIndex].Number;
@@ -527,7 +531,7 @@ namespace GARNOMEX
         {
             
             
-            if (this.gDagaGrid.SelectedIndex != 0)
+            if (this.gDagaGrid.SelectedIndex > 0)
             {
                 ReportDataNode[] dataNodes = App.PRTExportDataMng.LDataNode.ToArray();
                 int Int32Number = dataNodes[this.gDagaGrid.SelectedIndex].Number;
