@@ -104,7 +104,7 @@ namespace GARNOMEX
 
         private void Window_KeyDown(object sender, KeyEventArgs e)
         {
-            if (e.Key == Key.Return)
+            if (e.Key == Key.Return && Btn_Ok.IsEnabled)
                 OK_Click(null, null);
             if (e.Key == Key.Escape)
                 Cancel_Click(null, null);
