@@ -200,12 +200,18 @@ namespace GARNOMEX
             }
             catch (System.Exception ex)
             {
-                waitWinow.Close();
-                Thread.ResetAbort();
+                if (waitWinow != null)
+                    waitWinow.Close();
+                if ((Thread.CurrentThread.ThreadState & System.Threading.ThreadState.AbortRequested) != 0)
+                    Thread.ResetAbort();
             }
         }
         private void CloseWaitWindow()
         {
+            while (waitWinow == null && waitThread != null && waitThread.IsAlive)
+            {
+                Thread.Sleep(10);
+            }
             if (waitWinow == null)
             {
                 return;
@@ -286,7 +292,7 @@ namespace GARNOMEX
 
         public static int BooleanInBytes(bool value, byte[] bytes, int startIndex)
         {
-            if (Buffer.ByteLength(bytes) < (startIndex + 8))
+            if (Buffer.ByteLength(bytes) < (startIndex + 1))
                 return 0;
 
             int nsize = 1;
@@ -569,10 +575,10 @@ namespace GARNOMEX
             int ntemplen = (nlen + 1) * 2;
             ntemplen = ntemplen < 4 ? 4 : ntemplen;//最少写入4个字节长度，不然带来空间问题很难检查
             byte[] _byte = new byte[ntemplen];
-            MyBitConvert.Int32InBytes(nlen, _byte, 0);
+            MyBitConvert.Int32InBytes(nlen * 2, _byte, 0);
             fs.Write(_byte, 0, 4);
             Encoding.Unicode.GetBytes(__str, 0, nlen, _byte, 0);
-            fs.Write(_byte, 0, nlen);
+            fs.Write(_byte, 0, nlen * 2);
         }
 
         public static int ConcreteGradeToIndex(int ConcreteGrade)
@@ -601,7 +607,7 @@ namespace GARNOMEX
                 return 0;
             }
             int iresult = 0;
-            int icountor = 1;
+            double icountor = 1;
             int icount = 0;
             do
             {
@@ -794,6 +800,7 @@ namespace GARNOMEX
                 awidth = g.MeasureString(content, f).Width;
                 aheight = g.MeasureString(content, f).Height;
             }
+            f.Dispose();
             if (nSize > fMaxFontSize)
             {
                 nSize = fMaxFontSize;
