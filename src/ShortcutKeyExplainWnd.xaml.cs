@@ -26,7 +26,7 @@ namespace GARNOMEX
             LstShortcutKeys.Add(new ShortcutKey(FindResource("SK_SaveAllFile") as string, "Alt+S", FindResource("SK_SpectrumView") as string, "P", FindResource("SK_Location") as string, "G"));
             LstShortcutKeys.Add(new ShortcutKey(FindResource("SK_RecoverAllFiles") as string, "Alt+R", FindResource("SK_CursorLeftTen") as string, "Ctrl+＜", FindResource("SK_WaveformrotationUp") as string, "H"));
             LstShortcutKeys.Add(new ShortcutKey(FindResource("SK_Option") as string, "Shift+S", FindResource("SK_CursorRightTen") as string, "Ctrl+＞", FindResource("SK_WaveformrotationDown") as string, "N"));
-            LstShortcutKeys.Add(new ShortcutKey(FindResource("SK_PrintSet") as string, "Crtl+S", FindResource("SK_CursorLeftOne") as string, "＜", FindResource("SK_FixedParameterAnalysis") as string, "Alt+C"));
+            LstShortcutKeys.Add(new ShortcutKey(FindResource("SK_PrintSet") as string, "Ctrl+S", FindResource("SK_CursorLeftOne") as string, "＜", FindResource("SK_FixedParameterAnalysis") as string, "Alt+C"));
             LstShortcutKeys.Add(new ShortcutKey(FindResource("SK_PrintPreview") as string, "Ctrl+V", FindResource("SK_CursorRightOne") as string, "＞", FindResource("SK_SingleReport") as string, "Shift+R"));
             LstShortcutKeys.Add(new ShortcutKey(FindResource("SK_Print") as string, "Ctrl+P", FindResource("SK_PileHead") as string, "Q", FindResource("SK_ProjectReport") as string, "Ctrl+R"));
             LstShortcutKeys.Add(new ShortcutKey(FindResource("SK_CloseProgram") as string, "Alt+F4", FindResource("SK_PileBottom") as string, "W", FindResource("SK_SingleWaveToBMP") as string, "Ctrl+M"));
