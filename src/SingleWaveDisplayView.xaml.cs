@@ -31,8 +31,7 @@ namespace GARNOMEX
         }
 
         /// <summary>
-        /// Setting this to true queues WaveExtend, which clears it only when the display point
-        /// count is above zero.
+        /// Setting this to true queues WaveExtend, which clears it when it finishes.
         /// </summary>
         public static readonly DependencyProperty IsExtendProperty = DependencyProperty.Register(
 "IsExtend", typeof(bool), typeof(SingleWaveDisplayView),
@@ -44,8 +43,7 @@ namespace GARNOMEX
         }
 
         /// <summary>
-        /// Setting this to true queues WaveCompress, which clears it only when the display point
-        /// count is below 3.
+        /// Setting this to true queues WaveCompress, which clears it when it finishes.
         /// </summary>
         public static readonly DependencyProperty IsCompressProperty = DependencyProperty.Register(
 "IsCompress", typeof(bool), typeof(SingleWaveDisplayView),
@@ -127,9 +125,9 @@ namespace GARNOMEX
         private void WaveExtend()
         {
             int iDisplay = App.PRTWaveParaMsg.Int32DisplayPointCount;
-            // A display count of zero or below leaves both the scale and IsExtend as they are.
+            // A display count of zero or below leaves the scale as it is and clears IsExtend.
             if (iDisplay <= 0)
-                return;
+            { IsExtend = false; return; }
             int i32TotalPoint = 0;
             double dWidthProper = (App.PRTWaveParaMsg.GetPointCount(i32TotalPoint) / App.PRTWaveParaMsg.GetPointCount(iDisplay));
             ChangeWidthBydExtendProportion(dWidthProper);
@@ -138,9 +136,9 @@ namespace GARNOMEX
         private void WaveCompress()
         {
             int iDisplay = App.PRTWaveParaMsg.Int32DisplayPointCount;
-            // A count of 3 or more returns at once and leaves IsCompress true.
+            // A count of 3 or more clears IsCompress and returns at once.
             if (iDisplay >= 3)
-                return ;
+            { IsCompress = false; return; }
             int i32TotalPoint = 0;
             double dWidthProper = (App.PRTWaveParaMsg.GetPointCount(i32TotalPoint) / App.PRTWaveParaMsg.GetPointCount(iDisplay));
             ChangeWidthBydExtendProportion(dWidthProper);
