@@ -225,12 +225,20 @@ namespace GARNOMEX
             {
                 b1 = false;
             }
+            catch (OverflowException)
+            {
+                b1 = false;
+            }
 
             try
             {
                 lrmovepoints = Convert.ToInt32(T2.Text);
             }
             catch (FormatException e2)
+            {
+                b2 = false;
+            }
+            catch (OverflowException)
             {
                 b2 = false;
             }
@@ -243,12 +251,20 @@ namespace GARNOMEX
             {
                 b3 = false;
             }
+            catch (OverflowException)
+            {
+                b3 = false;
+            }
 
             try
             {
                 refinementindex = Convert.ToInt32(T4.Text);
             }
             catch (FormatException e4)
+            {
+                b4 = false;
+            }
+            catch (OverflowException)
             {
                 b4 = false;
             }
@@ -276,9 +292,14 @@ namespace GARNOMEX
                 {
                     string txt = App.Current.FindResource("SS_DaysCanotLessThanZero").ToString();
                     MessageBox.Show(win, txt, null, MessageBoxButton.OK, MessageBoxImage.None);
+                    return;
                 }
             }
             catch (FormatException e4)
+            {
+                b6 = false;
+            }
+            catch (OverflowException)
             {
                 b6 = false;
             }
