@@ -189,7 +189,7 @@ namespace GARNOMEX
                 if (m_I32SensorType != value)
                 {
                     m_I32SensorType = value;
-                    OnPropertyChanged("I32ProbeType");
+                    OnPropertyChanged("I32SensorType");
                 }
             }
         }
@@ -740,7 +740,7 @@ namespace GARNOMEX
             if (j <= totalLength)
             {
                 I32SensorType                  = BitConverterHelper.GetInt32(buffer, i + offset);
-                if (I32IsIntegrate < 0) return false;
+                if (I32SensorType < 0) return false;
                 i = i + 4;
             }
             j = j + 4;
@@ -766,7 +766,7 @@ namespace GARNOMEX
             if (j <= totalLength)
             {
                 I32DefectLocation               = BitConverterHelper.GetInt32(buffer, i + offset); 
-                if (I32IsIntegrate < 0) return false;
+                if (I32DefectLocation < 0) return false;
                 i = i + 4;
             }
             j = j + 4;
