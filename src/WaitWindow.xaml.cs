@@ -13,6 +13,7 @@ namespace GARNOMEX
     {        
         private Storyboard showClockFaceStoryboard;
         private Storyboard hideClockFaceStoryboard;
+        private volatile bool isClosed;
 
         public WaitWindow()
         {
@@ -38,7 +39,8 @@ namespace GARNOMEX
         {      
             showClockFaceStoryboard = (Storyboard)this.Resources["ShowClockFaceStoryboard"];
             hideClockFaceStoryboard = (Storyboard)this.Resources["HideClockFaceStoryboard"];
-            this.Closed +=  new EventHandler((s,ev)=>{                           
+            this.Closed +=  new EventHandler((s,ev)=>{
+                isClosed = true;                           
                 showClockFaceStoryboard.Stop(this);
                 hideClockFaceStoryboard.Begin(this);
                });
@@ -64,6 +66,9 @@ namespace GARNOMEX
         private void ContinueFetch()
         {             
             System.Threading.Thread.Sleep(1000); 
+
+            if (isClosed)
+                return;
 
             tbPrompt.Dispatcher.BeginInvoke(new Action(() =>
                    {
