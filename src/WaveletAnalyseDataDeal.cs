@@ -50,8 +50,8 @@ namespace GARNOMEX
         }
 
         /// <summary>
-        /// Length of the scratch arrays in IDWT1 and IDWT3. Their indexes stay below 2·dataNum, so
-        /// signals of up to about 5000 samples fit.
+        /// Minimum length of the scratch arrays in IDWT1 and IDWT3. Their indexes stay below
+        /// 2·dataNum, so longer signals get arrays of 2·dataNum entries.
         /// </summary>
         private int SHUZU = 10000;
         /// <summary>
@@ -91,7 +91,7 @@ namespace GARNOMEX
 		                0.292562,
 		                -0.0485391,
 		                -0.0482602,
-		                -0.0196637,
+		                0.0196637,
 		                0.00569794,
 		                -0.0033276};
         /// <summary>
@@ -107,7 +107,7 @@ namespace GARNOMEX
 		                0.292562,
 		                0.0485391,
 		                -0.0482602,
-		                0.0196637,
+		                -0.0196637,
 		                0.00569794,
 		                0.0033276 };
 
@@ -264,8 +264,9 @@ namespace GARNOMEX
 
         /// <summary>
         /// Uses the same packed offsets as the transforms and gets one threshold per layer from
-        /// that layer's own details. A coefficient not above threshold+0.00001 becomes 0; a larger
-        /// one is kept in hard mode or lowered by the threshold in soft mode. With threshold 2.0,
+        /// that layer's own details. A coefficient whose magnitude is not above threshold+0.00001
+        /// becomes 0; a larger one is kept in hard mode or moved toward zero by the threshold in
+        /// soft mode. With threshold 2.0,
         /// the value 3.5 becomes 1.5 in soft mode and stays 3.5 in hard mode, while 1.9 becomes 0.
         /// </summary>
         private void fnDealWithDetail(float[] detail, int m, int len, bool issoft)
@@ -302,7 +303,7 @@ namespace GARNOMEX
                 float yuzhi = fnFineYuZhi(tmpvalue, sca[layer]);
                 for (int i = sca_i[layer]; i < sca_i[layer] + sca[layer]; i++)
                 {
-                    if (detail[i] < yuzhi + 0.00001f)
+                    if (Math.Abs(detail[i]) < yuzhi + 0.00001f)
                     {
                         detail[i] = 0;
                     }
@@ -310,7 +311,7 @@ namespace GARNOMEX
                     {
                         if (issoft == true)
                         {
-                            detail[i] = detail[i] - yuzhi;
+                            detail[i] = detail[i] - Math.Sign(detail[i]) * yuzhi;
                         }
                     }
                 }
@@ -555,8 +556,8 @@ namespace GARNOMEX
 
             // Allocated once per call and reused across layers; each layer reads only the
             // positions it has just filled.
-            x1 = new double[SHUZU];
-            x2 = new double[SHUZU];
+            x1 = new double[Math.Max(SHUZU, dataNum * 2)];
+            x2 = new double[Math.Max(SHUZU, dataNum * 2)];
             for (int layer = m; layer > 0; layer--)
             {
                 for (k = 0; k < sca[layer]; k++)
@@ -655,8 +656,8 @@ namespace GARNOMEX
             int k;
             double[] x1, x2;
 
-            x1 = new double[SHUZU];
-            x2 = new double[SHUZU];
+            x1 = new double[Math.Max(SHUZU, dataNum * 2)];
+            x2 = new double[Math.Max(SHUZU, dataNum * 2)];
             for (int layer = m; layer > 0; layer--)
             {
                 for (k = 0; k < sca[layer]; k++)

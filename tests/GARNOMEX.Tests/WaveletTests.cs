@@ -55,5 +55,16 @@ namespace GARNOMEX.Tests
 
             Assert.All(result[100..900], v => Assert.Equal(2.5, v, 1));
         }
+
+        [Fact]
+        public void CalData_RebuildsTheWaveFromUntouchedDetails()
+        {
+            // Threshold mode 3 keeps every detail, so the 13-tap pair must give the wave back.
+            float[] clean = CleanSine();
+            WaveletAnalyseDataDeal deal = new WaveletAnalyseDataDeal(2, 3, 3, N, clean);
+            deal.CalData();
+
+            Assert.True(Error(deal.AShowData[100..900], clean[100..900]) < 0.001);
+        }
     }
 }
