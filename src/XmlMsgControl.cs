@@ -846,6 +846,7 @@ namespace GARNOMEX
                 StreamWriter sw = new StreamWriter(PRTXmlOptionConfigFilePath, false);
                 sw.Write(xmlString);
                 sw.Close();
+                b = true;
             }
             catch (Exception ex)
             {
@@ -941,6 +942,7 @@ namespace GARNOMEX
                 StreamWriter sw = new StreamWriter(PRTXmlPrintConfigFilePath, false);
                 sw.Write(xmlString);
                 sw.Close();
+                b = true;
             }
             catch (Exception ex)
             {
@@ -1085,11 +1087,12 @@ namespace GARNOMEX
                 StreamWriter sw = new StreamWriter(docmentPath + PRTjsoniniFilePath, false);
                 sw.Write(xmlString);
                 sw.Close();
+                blRet = true;
 
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-
+                LogHelper.WriteLog("写入工程信息时异常", ex);
             }
 
             return blRet;
