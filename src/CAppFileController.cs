@@ -203,7 +203,6 @@ namespace GARNOMEX
                 {
                     using (System.IO.FileStream fw = new System.IO.FileStream(path, System.IO.FileMode.Create, System.IO.FileAccess.Write))
                     {
-                        MainWindow mainWindow = System.Windows.Application.Current.MainWindow as MainWindow;
                         fw.Write(filedata, 0, filedata.Length);
                         fw.Flush();
                         fw.Close();
@@ -252,7 +251,6 @@ namespace GARNOMEX
                 {
                     using (System.IO.FileStream fw = new System.IO.FileStream(path, System.IO.FileMode.Create, System.IO.FileAccess.Write))
                     {
-                        MainWindow mainWindow = System.Windows.Application.Current.MainWindow as MainWindow;
                         fw.Write(filedata, 0, filedata.Length);
                         fw.Flush();
                         fw.Close();
@@ -1203,7 +1201,6 @@ namespace GARNOMEX
                 catch (Exception ex)
                 {
 
-                    string strErrorMsg = "";
                     string strLogMsg = "打开文件异常！";
                     LogHelper.WriteLog(strLogMsg);
                     LogHelper.WriteLog(strLogMsg, ex);

@@ -115,8 +115,6 @@ namespace GARNOMEX
         public bool DoExportReport(string title)
         {
             string temp = title;
-            string sTemp = System.IO.Path.GetTempFileName();
-            System.IO.File.Delete(sTemp);
             string tempPath = System.IO.Path.GetTempPath();
 
             m_strDocFilePath = tempPath + temp + System.Guid.NewGuid().ToString() + ".dot";

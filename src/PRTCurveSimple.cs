@@ -1848,7 +1848,6 @@ namespace GARNOMEX
             }
             else if (_eLookMode == LookMode.Time)
             {
-                float fontMax = 9;
                 ComputeUnit();
                 _FmaxX = _FmaxX / m_ndividedby;
                 float fHead = GetXByCurIndex(_Int32FWavePremier);
