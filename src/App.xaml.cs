@@ -308,7 +308,7 @@ namespace GARNOMEX
 
             LogHelper.WriteLog(string.Format("系统初始化成功", new object[0]));
 
-            // MainWindow.6 builds the main window in code, so it is started here rather than
+            // MainWindow.Layout builds the main window in code, so it is started here rather than
             // through a StartupUri; report mode has set StartupUri to the report window instead.
             if (!IsReportMode)
             {
