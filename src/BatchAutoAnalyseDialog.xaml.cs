@@ -277,6 +277,13 @@ namespace GARNOMEX
             {
                 return -1;
             }
+            float fMeasureLength = 0;
+            int iWaveSpeed = 0;
+            if ((cmb_fixedPara.SelectedIndex != 1 && cbk_PileLengthFromFile.IsChecked == false && !Single.TryParse(MeasurePileLength.Text, out fMeasureLength))
+                || (cmb_fixedPara.SelectedIndex != 0 && cbk_PileWaveSpeedFromFile.IsChecked == false && !Int32.TryParse(PileWaveSpeed.Text, out iWaveSpeed)))
+            {
+                return -1;
+            }
 
             for (int i = 0; i < iSCount; i++)
             {
@@ -326,7 +333,7 @@ namespace GARNOMEX
 
                             if (cbk_PileLengthFromFile.IsChecked == false)
                             {
-                                paraWaveData.CProjectMessagePara.FMeasureLength = Convert.ToSingle(MeasurePileLength.Text.ToString());
+                                paraWaveData.CProjectMessagePara.FMeasureLength = fMeasureLength;
                             }
                             paraWaveData.CalWaveSpeedByLengthChanged();
                         }
@@ -336,7 +343,7 @@ namespace GARNOMEX
 
                             if (cbk_PileWaveSpeedFromFile.IsChecked == false)
                             {
-                                paraWaveData.CProjectMessagePara.I32WaveSpeed = Convert.ToInt32(PileWaveSpeed.Text.ToString());
+                                paraWaveData.CProjectMessagePara.I32WaveSpeed = iWaveSpeed;
                             }
                             paraWaveData.CalLengthByWaveSpeedChanged();
                         }
@@ -347,11 +354,11 @@ namespace GARNOMEX
 
                         if (cbk_PileLengthFromFile.IsChecked == false)
                         {
-                            paraWaveData.CProjectMessagePara.FMeasureLength = Convert.ToSingle(MeasurePileLength.Text.ToString());
+                            paraWaveData.CProjectMessagePara.FMeasureLength = fMeasureLength;
                         }
                         if (cbk_PileWaveSpeedFromFile.IsChecked == false)
                         {
-                            paraWaveData.CProjectMessagePara.I32WaveSpeed = Convert.ToInt32(PileWaveSpeed.Text.ToString());
+                            paraWaveData.CProjectMessagePara.I32WaveSpeed = iWaveSpeed;
                         }
                         paraWaveData.CalByLengthAndWaveSpeedChanged();
                     }

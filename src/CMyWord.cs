@@ -287,7 +287,7 @@ namespace GARNOMEX
             GengrateCurrentStateReport(m_printSetInfo, m_prtWavePara);
 
             string sImageType = StrDocFilePath.Remove(0, StrDocFilePath.LastIndexOf('.') + 1);
-            ImageSaveOptions imageSaveOption = AsposeHelper.GetImageSaveOption(SaveFormat.Png);
+            ImageSaveOptions imageSaveOption = AsposeHelper.GetImageSaveOption(sImageType.ToLower() == "emf" ? SaveFormat.Emf : SaveFormat.Png);
             imageSaveOption.PageIndex = 0;
             doc.Save(StrDocFilePath, imageSaveOption);
             doc.Cleanup();

@@ -161,6 +161,10 @@ namespace GARNOMEX
             App.PRTExportDataMng.UpdatePileLengthAndWaveSpeed();
             App.PRTExportDataMng.SetReportDic();
             Document doc = GetDocumentByData(printSetInfo, exportDataController, transFromImageType);
+            if (doc == null)
+            {
+                return false;
+            }
             if (transFromImageType == "")
             {
                 try
@@ -192,7 +196,7 @@ namespace GARNOMEX
 
                 //生成图片报表
                 AsposeWords.Document aspDoc = new AsposeWords.Document(applicationFileName);
-                ImageSaveOptions save_options = AsposeHelper.GetImageSaveOption(AsposeWords.SaveFormat.Png);
+                ImageSaveOptions save_options = AsposeHelper.GetImageSaveOption(transFromImageType.ToLower() == "emf" ? AsposeWords.SaveFormat.Emf : AsposeWords.SaveFormat.Png);
                 save_options.PageIndex = curpage;
 
                 aspDoc.Save(this.m_strDocFilePath, save_options);

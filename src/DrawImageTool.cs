@@ -705,7 +705,7 @@ namespace GARNOMEX
             double xheigth = size.Width * 1.5;
             if (tlen > xheigth)
             {
-                xep = (int)Math.Ceiling(Math.Log(tlen / xheigth, 2));
+                xep = (int)Math.Floor(Math.Log(tlen / xheigth, 2));
                 xep = (int)Math.Pow(2, xep * 1.0);
                 graduationCount = graduationCount * xep;
                 graduation = graduation / xep;

@@ -1348,7 +1348,7 @@ typeof(bool), typeof(MessageControl), new SampleMetadata(false, SampleMetadataOp
             {
                 App.PRTWaveParaMsg.CProjectMessagePara.I32ConcreteGrade = App.PRTFixArgs.I32ConcreteGradestrBak;
             }
-            if (App.PRTFixArgs.BIsTestDate == true)
+            if ((App.PRTSystemSetData.Int32IsAllowChangeTestDate == 1) && (App.PRTFixArgs.BIsTestDate == true))
             {
                 App.PRTWaveParaMsg.CProjectMessagePara.TestDate = App.PRTFixArgs.TestDateBak;
             }

@@ -663,7 +663,7 @@ namespace GARNOMEX
                     LCWaveMessage[i].m_I32DefaultWaveSpeed = pRTFixArgs.I32WaveSpeed;
                     if (App.PRTFixArgs.BIsFixedTime)
                     {
-                        LCWaveMessage[i].m_FMeasureLength = CProjectMessagePara.I32WaveSpeed * time / 2f;
+                        LCWaveMessage[i].m_FMeasureLength = pRTFixArgs.I32WaveSpeed * time / 2f;
                     }
                 }
             }
@@ -822,7 +822,7 @@ namespace GARNOMEX
             if (!App.PRTPrintMessageChange.BIsPileDiameterChange)
             {
                 App.PRTPrintMessageChange.I32PileDiameter = projectMessage.I32PileDiameter;
-                App.PRTPrintMessageChange.I32PileDiameterWidth = projectMessage.I32PileDiameter;
+                App.PRTPrintMessageChange.I32PileDiameterWidth = projectMessage.I32PileDiameterBreadth;
             }
             if (!App.PRTPrintMessageChange.BIsConcreteGradeChange)
             {
@@ -1847,6 +1847,7 @@ namespace GARNOMEX
                 m_IsWaveReserve[ch] = 0;
                 m_Int32IsUporDownSide[ch] = 0;
                 InitialWaveRoaZeroPosition();
+                _LBIsPlaster[ch] = false;
                 _LInt32PileHead[ch] = _LInt32PileHeadOld[ch];
                 _LInt32PileBottom[ch] = _LInt32PileBottomOld[ch];
                 _elLookMode[ch] = LookMode.Time;
@@ -2185,8 +2186,11 @@ namespace GARNOMEX
             {
                 LogHelper.WriteLog("解析时出现异常:(SetFileMessageForNew)" + ex.Message);
             }
-            DateTime groutingDate = Convert.ToDateTime(analyseResult.StrAnalyConstructionDate);
-            _projectMessagePara.GroutingDate = groutingDate.ToString("yyyy-MM-dd HH:mm:ss");
+            if (analyseResult.StrAnalyConstructionDate != "")
+            {
+                DateTime groutingDate = Convert.ToDateTime(analyseResult.StrAnalyConstructionDate);
+                _projectMessagePara.GroutingDate = groutingDate.ToString("yyyy-MM-dd HH:mm:ss");
+            }
             SetAnalyseProjectMessage(cAppFile);
             if (bIsNewAnalyse)
             {
@@ -3825,6 +3829,10 @@ namespace GARNOMEX
         public bool GengrateReport(PrintSetInfo printSetInfo, string transFromImageType)
         {
             Spire.Doc.Document document = GetDocumentByData(printSetInfo, transFromImageType);
+            if (document == null)
+            {
+                return false;
+            }
 
             if (transFromImageType == "")
             {

@@ -406,21 +406,21 @@ namespace GARNOMEX
                 case 0:
                     if (App.PRTPrintSetInfo.SingleReportLanguage == (int)ENReportLanguage.CHINESEREPORT)
                     {
-                        str0 = "RoundPile";
+                        str0 = "圆桩";
                     }
                     else
                     {
-                        str0 = "圆桩";
+                        str0 = "RoundPile";
                     }
                     break;
                 case 1:
                     if (App.PRTPrintSetInfo.SingleReportLanguage == (int)ENReportLanguage.CHINESEREPORT)
                     {
-                        str0 = "SquarePile";
+                        str0 = "方桩";
                     }
                     else
                     {
-                        str0 = "方桩";
+                        str0 = "SquarePile";
                     }
                     break;
             }

@@ -173,9 +173,10 @@ namespace GARNOMEX
             // the selection empties, so CurrentSelectIndex is not overwritten with -1.
             if (gDagaGrid.SelectedItem != null)
             {
-                // The new index is stored in App.PRTExportDataMng first, before SwithcProMessage
-                // and the left panel update are called.
-                App.PRTExportDataMng.CurrentSelectIndex = gDagaGrid.SelectedIndex;
+                // The selected record's index in LDataNode is stored in App.PRTExportDataMng first,
+                // before SwithcProMessage and the left panel update are called. It is looked up by
+                // item because the grid's own sort on an unhandled column reorders only the view.
+                App.PRTExportDataMng.CurrentSelectIndex = App.PRTExportDataMng.LDataNode.IndexOf(gDagaGrid.SelectedItem as ReportDataNode);
                 App.PRTExportDataMng.SwithcProMessage();
 
                 MainWindow mainWindow = App.Current.MainWindow as MainWindow;
@@ -391,23 +392,24 @@ namespace GARNOMEX
         /// <param name="e"></param>
         private void DownToBottomClick(object sender, RoutedEventArgs e)
         {
+            int Int32SelectIndex = App.PRTExportDataMng.LDataNode.IndexOf(gDagaGrid.SelectedItem as ReportDataNode);
             
             
             // Moves the selected record to the end in four steps: rewrite Number, rebuild
             // LDataNode from a SortedList keyed by Number, apply the same move to LPRTWavePara and
             // LPRTAppFile, then rebind. Every Number must be distinct, since SortedList.Add throws
             // on a duplicate key.
-            if (this.gDagaGrid.SelectedIndex >= 0 && this.gDagaGrid.SelectedIndex != App.PRTExportDataMng.LDataNode.Count - 1)
+            if (Int32SelectIndex >= 0 && Int32SelectIndex != App.PRTExportDataMng.LDataNode.Count - 1)
             {
                 ReportDataNode[] dataNodes = App.PRTExportDataMng.LDataNode.ToArray();
-                int Int32Number = dataNodes[this.gDagaGrid.SelectedIndex].Number;
+                int Int32Number = dataNodes[Int32SelectIndex].Number;
                 // Example with five records numbered 1 to 5 and index 1 selected: it takes Number
                 // 5, the rows at indexes 2, 3 and 4 drop from 3, 4, 5 to 2, 3, 4, and sorting puts
                 // it last. This assumes Numbers run 1..Count in list order.
-                dataNodes[this.gDagaGrid.SelectedIndex].Number = App.PRTExportDataMng.LDataNode.Count;
+                dataNodes[Int32SelectIndex].Number = App.PRTExportDataMng.LDataNode.Count;
                 for (int Int32Index = 0; Int32Index < App.PRTExportDataMng.LDataNode.Count; Int32Index++)
                 {
-                    if (Int32Index > this.gDagaGrid.SelectedIndex)
+                    if (Int32Index > Int32SelectIndex)
                     {
                         dataNodes[Int32Index].Number = dataNodes[Int32Index].Number - 1;
                     }
@@ -425,10 +427,10 @@ namespace GARNOMEX
                     App.PRTExportDataMng.LDataNode.Add(values[Int32Index]);
                 }
                 //交换波形数据和附加数据
-                MoveToEnd(App.PRTExportDataMng.LPRTWavePara, this.gDagaGrid.SelectedIndex);
-                // Both parallel lists get the same move as LDataNode; SelectedIndex still holds
-                // the old position here because the grid is rebound only by RefreshNode below.
-                MoveToEnd(App.PRTExportDataMng.LPRTAppFile, this.gDagaGrid.SelectedIndex);
+                MoveToEnd(App.PRTExportDataMng.LPRTWavePara, Int32SelectIndex);
+                // Both parallel lists get the same move as LDataNode; Int32SelectIndex holds the
+                // record's old position in LDataNode.
+                MoveToEnd(App.PRTExportDataMng.LPRTAppFile, Int32SelectIndex);
 
                 // Set before RefreshNode so UpdateCurrentSelectItem selects the moved record at
                 // its new last position.
@@ -448,17 +450,18 @@ namespace GARNOMEX
         /// <param name="e"></param>
         private void DownClick(object sender, RoutedEventArgs e)
         {
+            int Int32SelectIndex = App.PRTExportDataMng.LDataNode.IndexOf(gDagaGrid.SelectedItem as ReportDataNode);
 
             // Nothing happens when the last row is selected.
-            if (this.gDagaGrid.SelectedIndex >= 0 && this.gDagaGrid.SelectedIndex < App.PRTExportDataMng.LDataNode.Count - 1)
+            if (Int32SelectIndex >= 0 && Int32SelectIndex < App.PRTExportDataMng.LDataNode.Count - 1)
             {
                 ReportDataNode[] dataNodes = App.PRTExportDataMng.LDataNode.ToArray();
-                int Int32Number = dataNodes[this.gDagaGrid.SelectedIndex].Number;
+                int Int32Number = dataNodes[Int32SelectIndex].Number;
                 // The selected Number goes up by one and the next row takes the old value, e.g.
                 // Numbers 2 and 3 at indexes 1 and 2 become 3 and 2; the line after reads the
                 // value just incremented, so the order of these two lines matters.
-                dataNodes[this.gDagaGrid.SelectedIndex].Number = dataNodes[this.gDagaGrid.SelectedIndex].Number + 1;
-                dataNodes[this.gDagaGrid.SelectedIndex + 1].Number = dataNodes[this.gDagaGrid.SelectedIndex].Number - 1;
+                dataNodes[Int32SelectIndex].Number = dataNodes[Int32SelectIndex].Number + 1;
+                dataNodes[Int32SelectIndex + 1].Number = dataNodes[Int32SelectIndex].Number - 1;
 
                 SortedList<int, ReportDataNode> sortedLDataNode = new SortedList<int, ReportDataNode>();
                 for (int Int32Index = 0; Int32Index < App.PRTExportDataMng.LDataNode.Count; Int32Index++)
@@ -472,8 +475,8 @@ namespace GARNOMEX
                     App.PRTExportDataMng.LDataNode.Add(values[Int32Index]);
                 }
                 //交换波形数据和附加数据
-                Swap(App.PRTExportDataMng.LPRTWavePara, this.gDagaGrid.SelectedIndex, this.gDagaGrid.SelectedIndex + 1);
-                Swap(App.PRTExportDataMng.LPRTAppFile, this.gDagaGrid.SelectedIndex, this.gDagaGrid.SelectedIndex + 1);
+                Swap(App.PRTExportDataMng.LPRTWavePara, Int32SelectIndex, Int32SelectIndex + 1);
+                Swap(App.PRTExportDataMng.LPRTAppFile, Int32SelectIndex, Int32SelectIndex + 1);
 
                 // The selection follows the record one row down.
                 App.PRTExportDataMng.CurrentSelectIndex++;
@@ -490,15 +493,16 @@ namespace GARNOMEX
         /// <param name="e"></param>
         private void UpTClick(object sender, RoutedEventArgs e)
         {
+            int Int32SelectIndex = App.PRTExportDataMng.LDataNode.IndexOf(gDagaGrid.SelectedItem as ReportDataNode);
            
-            if (this.gDagaGrid.SelectedIndex > 0)
+            if (Int32SelectIndex > 0)
             {
                 ReportDataNode[] dataNodes = App.PRTExportDataMng.LDataNode.ToArray();
-                int Int32Number = dataNodes[this.gDagaGrid.SelectedIndex].Number;
+                int Int32Number = dataNodes[Int32SelectIndex].Number;
                 // Mirror of DownClick: the selected Number drops by one and the row above takes
                 // the old value, e.g. Numbers 3 and 2 at indexes 2 and 1 become 2 and 3.
-                dataNodes[this.gDagaGrid.SelectedIndex].Number = dataNodes[this.gDagaGrid.SelectedIndex].Number - 1;
-                dataNodes[this.gDagaGrid.SelectedIndex - 1].Number = dataNodes[this.gDagaGrid.SelectedIndex].Number + 1;
+                dataNodes[Int32SelectIndex].Number = dataNodes[Int32SelectIndex].Number - 1;
+                dataNodes[Int32SelectIndex - 1].Number = dataNodes[Int32SelectIndex].Number + 1;
                 SortedList<int, ReportDataNode> sortedLDataNode = new SortedList<int, ReportDataNode>();
                 for (int Int32Index = 0; Int32Index < App.PRTExportDataMng.LDataNode.Count; Int32Index++)
                 {
@@ -511,8 +515,8 @@ namespace GARNOMEX
                     App.PRTExportDataMng.LDataNode.Add(values[Int32Index]);
                 }
                 //交换波形数据和附加数据
-                Swap(App.PRTExportDataMng.LPRTWavePara, this.gDagaGrid.SelectedIndex, this.gDagaGrid.SelectedIndex -1);
-                Swap(App.PRTExportDataMng.LPRTAppFile, this.gDagaGrid.SelectedIndex, this.gDagaGrid.SelectedIndex - 1);
+                Swap(App.PRTExportDataMng.LPRTWavePara, Int32SelectIndex, Int32SelectIndex -1);
+                Swap(App.PRTExportDataMng.LPRTAppFile, Int32SelectIndex, Int32SelectIndex - 1);
 
                 // The selection follows the record one row up.
                 App.PRTExportDataMng.CurrentSelectIndex--;
@@ -529,19 +533,20 @@ namespace GARNOMEX
         /// <param name="e"></param>
         private void UpToTopClick(object sender, RoutedEventArgs e)
         {
+            int Int32SelectIndex = App.PRTExportDataMng.LDataNode.IndexOf(gDagaGrid.SelectedItem as ReportDataNode);
             
             
-            if (this.gDagaGrid.SelectedIndex > 0)
+            if (Int32SelectIndex > 0)
             {
                 ReportDataNode[] dataNodes = App.PRTExportDataMng.LDataNode.ToArray();
-                int Int32Number = dataNodes[this.gDagaGrid.SelectedIndex].Number;
+                int Int32Number = dataNodes[Int32SelectIndex].Number;
                 // Example with index 3 (Number 4) selected: it takes Number 1 and rows 0..2 go
                 // from 1, 2, 3 to 2, 3, 4, so the rebuilt list puts it first while the others keep
                 // their relative order.
-                dataNodes[this.gDagaGrid.SelectedIndex].Number = 1;
+                dataNodes[Int32SelectIndex].Number = 1;
                 for (int Int32Index = 0; Int32Index < App.PRTExportDataMng.LDataNode.Count; Int32Index++)
                 {
-                    if (Int32Index < this.gDagaGrid.SelectedIndex)
+                    if (Int32Index < Int32SelectIndex)
                     {
                         dataNodes[Int32Index].Number = dataNodes[Int32Index].Number + 1;
                     }
@@ -558,10 +563,10 @@ namespace GARNOMEX
                     App.PRTExportDataMng.LDataNode.Add(values[Int32Index]);
                 }
                 //交换波形数据和附加数据
-                MoveToTop(App.PRTExportDataMng.LPRTWavePara, this.gDagaGrid.SelectedIndex);
+                MoveToTop(App.PRTExportDataMng.LPRTWavePara, Int32SelectIndex);
                 // MoveToTop removes the entry at the old index and inserts it at 0, the same shift
                 // the renumbering gave LDataNode.
-                MoveToTop(App.PRTExportDataMng.LPRTAppFile, this.gDagaGrid.SelectedIndex);
+                MoveToTop(App.PRTExportDataMng.LPRTAppFile, Int32SelectIndex);
 
                 App.PRTExportDataMng.CurrentSelectIndex = 0;
                 this.RefreshNode(App.PRTExportDataMng.LDataNode);

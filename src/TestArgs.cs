@@ -853,7 +853,7 @@ namespace GARNOMEX
         {
             // Offsets mirror ReadOldPRTTestArgs: 9-byte strings at 0 and 73, numbers every 4 bytes
             // from 9 to 69 and at 82, 86 and 90, spanning offset through offset+102.
-            BitConverterHelper.WriteBytesByUnicode(this.STRProjectName, buffer, 0 + offset, 9);
+            BitConverterHelper.WriteBytes(this.STRProjectName, buffer, 0 + offset, 9);
             BitConverterHelper.WriteBytes(this.FPresetLength, buffer, 9 + offset);
             BitConverterHelper.WriteBytes(this.I32PileDiameter, buffer, 13 + offset);
             BitConverterHelper.WriteBytes(this.I32DefaultWaveSpeed, buffer, 17 + offset);
@@ -870,12 +870,12 @@ namespace GARNOMEX
             BitConverterHelper.WriteBytes(this.FProbeCoefficient, buffer, 61 + offset);
             BitConverterHelper.WriteBytes(this.I32SampleNumber, buffer, 65 + offset);
             BitConverterHelper.WriteBytes(this.I32SampleLength, buffer, 69 + offset);
-            BitConverterHelper.WriteBytesByUnicode(this.STRRemark, buffer, 73 + offset, 9);
+            BitConverterHelper.WriteBytes(this.STRRemark, buffer, 73 + offset, 9);
             BitConverterHelper.WriteBytes(this.Int32TestDate, buffer, 82 + offset);
             BitConverterHelper.WriteBytes(this.I32TransferMode, buffer, 86 + offset);
             BitConverterHelper.WriteBytes(this.FExponentialAmplificationLoc, buffer, 90 + offset);
             // The pile ID goes into the 9 bytes at 94, which ReadOldPRTTestArgs skips.
-            BitConverterHelper.WriteBytesByUnicode(this.STRPileID, buffer, 94 + offset, 9);
+            BitConverterHelper.WriteBytes(this.STRPileID, buffer, 94 + offset, 9);
             return true;
         }
         // Create the OnPropertyChanged method to raise the event

@@ -264,13 +264,13 @@ namespace GARNOMEX
 
                 if (strListProject.Count > 0)
                 {
-                    // If the first file has no engine name, one is taken from the first listed
-                    // path: the text after the last backslash, up to the first hyphen. For
+                    // If the first file has no engine name, one is taken from the group's first
+                    // file path: the text after the last backslash, up to the first hyphen. For
                     // example, D:\data\B2-07 gives B2, and a name with no hyphen leaves engineName
-                    // empty. This always uses strListProject[0], whichever group is being handled.
+                    // empty.
                     if (engineName == "")
                     {
-                        string s = strListProject[0];
+                        string s = App.PRTExportDataMng.LPRTAppFile[0].StrFilePath;
                         string temp = s.Remove(0, s.LastIndexOf('\\') + 1);
                         if (temp.Contains("-"))
                         {
@@ -278,21 +278,21 @@ namespace GARNOMEX
                         }
                     }
                     // A record is saved only in report mode, with code 1, 2 or 3 for single,
-                    // project or unit statistics. It stores the first listed path as the source
-                    // and the CMyWord path as the report file.
+                    // project or unit statistics. It stores the group's first file path as the
+                    // source and the CMyWord path as the report file.
                     if (App.IsReportMode && App.PRTCurrentEReportType == EReportType.SingleReprot)
                     {
-                        AnalyseSaveRecord.SaveRecord(strMachineID, engineName, strPileID, strListProject[0], _CMyWord.StrDocFilePath, 1);
+                        AnalyseSaveRecord.SaveRecord(strMachineID, engineName, strPileID, App.PRTExportDataMng.LPRTAppFile[0].StrFilePath, _CMyWord.StrDocFilePath, 1);
                     }
                     else if (App.IsReportMode && App.PRTCurrentEReportType == EReportType.ProjectReport)
                     {
                         //保存检测记录
-                        AnalyseSaveRecord.SaveRecord(strMachineID, engineName, strPileID, strListProject[0], _CMyWord.StrDocFilePath, 2);
+                        AnalyseSaveRecord.SaveRecord(strMachineID, engineName, strPileID, App.PRTExportDataMng.LPRTAppFile[0].StrFilePath, _CMyWord.StrDocFilePath, 2);
                     }
                     else if (App.IsReportMode && App.PRTCurrentEReportType == EReportType.UnitStaticReport)
                     {
                         //保存检测记录
-                        AnalyseSaveRecord.SaveRecord(strMachineID, engineName, strPileID, strListProject[0], _CMyWord.StrDocFilePath, 3);
+                        AnalyseSaveRecord.SaveRecord(strMachineID, engineName, strPileID, App.PRTExportDataMng.LPRTAppFile[0].StrFilePath, _CMyWord.StrDocFilePath, 3);
                     }
                 }
             }

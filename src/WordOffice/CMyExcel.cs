@@ -346,7 +346,7 @@ namespace GARNOMEX.WordOffice
                 }
                 else
                 {
-                    sheet.Cells[36, 1].Value = "CH" + (pRTWavePara.Int32CurrentSelectWave + 1).ToString();
+                    sheet.Cells[36, 1].Value = "CH" + pRTWavePara.Int32CurrentSelectWave.ToString();
                 }
                 sheet.Cells[37, 0].Value = @"参与平均波形计算的通道号";
                 //波形计算平均的通道

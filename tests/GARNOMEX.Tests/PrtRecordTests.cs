@@ -77,6 +77,7 @@ namespace GARNOMEX.Tests
 
             AssertSameArgs(written, read);
             Assert.Equal("A1", read.STRProjectName);
+            Assert.Equal("备注", read.STRRemark);
 
             // A text longer than its 9 bytes is cut to whole characters that fit, so the pile ID
             // at 94 stays inside the 103 bytes.
